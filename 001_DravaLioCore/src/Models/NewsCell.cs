@@ -1,0 +1,26 @@
+using System.Globalization;
+using IO.Swagger.Model;
+
+namespace DravaLio.Core.Models
+{
+    /// <summary>
+    /// List cell for one news item.
+    /// </summary>
+    public class NewsCell
+    {
+        public string NewsDate { get; set; }
+
+        public string NewsTitle { get; set; }
+
+        public int? NewsId { get; set; }
+
+        public NewsCell(NewsListItemModel newsCell)
+        {
+            // Throws if Published is null; the invariant culture keeps slashes whatever the device
+            // locale.
+            this.NewsDate = newsCell.Published.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            this.NewsTitle = newsCell.NewsTitle;
+            this.NewsId = newsCell.NewsID;
+        }
+    }
+}
