@@ -103,7 +103,7 @@ namespace DravaLio.Core.ViewModels
                 {
                     // Id and ListItemId are read with .Value, so a disturbance missing either of
                     // them throws here.
-                    ShowViewModel<OperationalDisturbancesViewModel>(new { contactId = disturbanceCell.Model.Id.Value, listItemId = disturbanceCell.Model.ListItemId.Value });
+                    ShowViewModel<OperationalDisturbancesViewModel>(new { id = disturbanceCell.Model.Id.Value, listItemId = disturbanceCell.Model.ListItemId.Value });
                 }));
             }
         }

@@ -86,9 +86,9 @@ namespace DravaLio.Core.ViewModels
                     // thread.
                     notificationHub.Register();
                 });
-                // isLogin = true is passed to MainViewModel, and the login screen closes itself so
+                // askAboutNotifications = true is passed to MainViewModel, and the login screen closes itself so
                 // back navigation does not return to it.
-                ShowViewModel<MainViewModel>(new { isLogin = true });
+                ShowViewModel<MainViewModel>(new { askAboutNotifications = true });
                 Close(this);
             }
             catch (ApiException exception) when(exception.ErrorCode == 0)

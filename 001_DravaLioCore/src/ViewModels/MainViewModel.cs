@@ -251,6 +251,11 @@ namespace DravaLio.Core.ViewModels
                     NavigationService.Navigate<SubmitReceiptsViewModel>();
                     break;
 
+                case MenuTab.MenuMeetingRomms:
+                    Title = Translator.GetText("MainMeetingRoomsTitle");
+                    NavigationService.Navigate<MeetingRoomsViewModel>();
+                    break;
+
                 case MenuTab.MenuAppCatalog:
                     Title = Translator.GetText("MainAppCatalogTitle");
                     NavigationService.Navigate<AppCatalogViewModel>();
@@ -281,6 +286,7 @@ namespace DravaLio.Core.ViewModels
 
             menu.Add(new MenuCell { IconName = "icon_menu_home", Title = Translator.GetText("MenuHome"), MenuTab = MenuTab.MenuHome });
             menu.Add(new MenuCell { IconName = "icon_menu_news", Title = Translator.GetText("MenuIntranetNews"), MenuTab = MenuTab.MenuIntranetNews });
+            menu.Add(new MenuCell { IconName = Constants.IconMenuMeeting, Title = Translator.GetText("MenuMeetingRooms"), MenuTab = MenuTab.MenuMeetingRomms });
             menu.Add(new MenuCell { IconName = "icon_menu_app_catalog", Title = Translator.GetText("MenuAppCatalog"), MenuTab = MenuTab.MenuAppCatalog });
             menu.Add(new MenuCell { IconName = "icon_menu_contact", Title = Translator.GetText("MenuContact"), MenuTab = MenuTab.MenuContact });
             menu.Add(new MenuCell { IconName = "icon_menu_user_profile", Title = Translator.GetText("MenuUserProfile"), MenuTab = MenuTab.MenuUserProfile });
@@ -369,11 +375,11 @@ namespace DravaLio.Core.ViewModels
                         var value = int.Parse(split[split.Length - 1]);
 
                         if (pushScreen.Equals("news"))
-                            ShowViewModel<NewsDetailsViewModel>(new { id = value });
+                            ShowViewModel<NewsDetailsViewModel>(new { newsId = value });
                         else if (pushScreen.Equals("contacts"))
-                            ShowViewModel<OperationalDisturbancesViewModel>(new { contactId = value });
+                            ShowViewModel<OperationalDisturbancesViewModel>(new { id = value });
                         else if (pushScreen.Equals("contactsoffline"))
-                            ShowViewModel<OperationalDisturbancesViewModel>(new { contactId = value, listItemId = -1 });
+                            ShowViewModel<OperationalDisturbancesViewModel>(new { id = value, listItemId = -1 });
                         else
                             Logger.Instance.Warning($"Unknown push screen: {ViewState.PushUrl}");
                     }

@@ -430,7 +430,7 @@ namespace DravaLio.Core.ViewModels
                 {
                     // Start and end times are read when the command runs, so the current slider
                     // choice is passed on.
-                    this.ShowViewModel<BookingMeetingRoomViewModel>(new { roomId = obj.Room.RoomId, roomName = obj.Room.Name, startTime = MeetingStartDate, endTime = MeetingEndDate });
+                    this.ShowViewModel<BookingMeetingRoomViewModel>(new { roomId = obj.Room.RoomId, roomName = obj.Room.Name, bookFrom = MeetingStartDate, bookTo = MeetingEndDate });
                 });
             }
         }
