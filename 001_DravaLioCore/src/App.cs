@@ -119,7 +119,8 @@ namespace DravaLio.Core
 				var logReader = new LogReader (logFolder);
 
 				var fileHandler = new FileHandler (logFolder);
-				var webHandler = new WebHandler (new Uri ("https://logger.example/api/webapi/postlog"), "application/xml");
+				// DRAVALIO_LOG_URL, when set, points the web handler at another log service.
+				var webHandler = new WebHandler (new Uri (Environment.GetEnvironmentVariable ("DRAVALIO_LOG_URL") ?? "https://logger.example/api/webapi/postlog"), "application/xml");
 				// Log entries go both to the web endpoint and to local files. The reader gives the
 				// combined handler access to what is stored in the folder.
 				var combinedHandler = new CombinedHandler (webHandler, fileHandler, logReader);

@@ -44,6 +44,7 @@ namespace DravaLio.Server
         public Dictionary<string, DateTimeOffset> AccessTokens { get; } = new Dictionary<string, DateTimeOffset>();
         public HashSet<string> RefreshTokens { get; } = new HashSet<string>();
         public List<Push> Pushes { get; } = new List<Push>();
+        public List<string> Logs { get; } = new List<string>();
         public List<byte[]> Receipts { get; } = new List<byte[]>();
         public List<Booking> Bookings { get; } = new List<Booking>();
 

@@ -64,6 +64,11 @@ namespace DravaLio.Server
                 }
             });
 
+            // Stands in for the log service the app's logger posts to (DRAVALIO_LOG_URL points here).
+            app.MapPost("/logs", async (HttpRequest request) => {
+                var entry = await new StreamReader(request.Body).ReadToEndAsync();
+                lock (backend) { backend.Logs.Add(entry); }
+            });
             app.MapGet("/api/profile", () => backend.Profile);
             app.MapGet("/api/profile/access", () => backend.Access);
             app.MapDelete("/api/devices/{id}", (string id) => {

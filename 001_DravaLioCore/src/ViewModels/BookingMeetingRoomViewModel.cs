@@ -5,7 +5,6 @@ using MvvmCross.Core.Navigation;
 using MvvmCross.Plugins.Messenger;
 using MvvmCross.Core.ViewModels;
 using DravaLio.Core.Enumerations;
-using DravaLio.Core.Interfaces;
 using IO.Swagger.Client;
 using Galnolio.MvvmCross.Logger;
 using IO.Swagger.Api;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using DravaLio.Core.Utils;
-using DravaLio.DataAcces;
 using Galnolio.MvvmCross.Core;
 using Galnolio.MvvmCross.Logger;
 using Galnolio.MvvmCross.TranslatePlugin;

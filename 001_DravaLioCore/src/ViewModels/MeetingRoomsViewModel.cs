@@ -11,7 +11,6 @@ namespace DravaLio.Core.ViewModels
     using DataAccess.Entities;
     using Enumerations;
     using Galnolio.MvvmCross.Logger;
-    using Localization;
     using MvvmCross.Core.Navigation;
     using MvvmCross.Core.ViewModels;
     using MvvmCross.Localization;

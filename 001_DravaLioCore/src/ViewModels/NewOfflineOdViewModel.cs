@@ -9,8 +9,6 @@ using IO.Swagger.Model;
 using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
-using Galnolio;
-using Galnolio.Localization;
 using IO.Swagger.Client;
 using DravaLio.Core.Extensions;
 

@@ -8,7 +8,6 @@ using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
 using System.IO;
 using MvvmCross.Plugins.PictureChooser;
-using Galnolio;
 using IO.Swagger.Client;
 using DravaLio.DataAccess;
 using System.Net.Http;
@@ -273,7 +272,7 @@ namespace DravaLio.Core.ViewModels
 				if (await HandleApiException(ex, null, OnUpload))
 				{
 					string msg = null;
-					var errors = ex.ErrorContent as ErrorModel;
+					var errors = ParseApiExceptionContent(ex.ErrorContent);
 					// The first message under the first ModelState key is shown, and when there is
 					// none msg stays null.
 					if (errors?.ModelState != null && errors.ModelState.Keys.Count > 0)

@@ -2,7 +2,6 @@ using DravaLio.Core.Messages;
 using DravaLio.Core.Services;
 using DravaLio.DataAccess;
 using IO.Swagger.Model;
-using Galnolio;
 using Galnolio.MvvmCross.Core;
 using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
