@@ -1787,6 +1787,21 @@ namespace DravaLio.Droid
 			// aapt resource value: 0x7f0f002c
 			public const int wrap_content = 2131492908;
 			
+			// aapt resource value: 0x7f0f00c5
+			public const int content_frame = 2131493061;
+			
+			// aapt resource value: 0x7f0f00c6
+			public const int item1 = 2131493062;
+			
+			// aapt resource value: 0x7f0f00c7
+			public const int item2 = 2131493063;
+			
+			// aapt resource value: 0x7f0f00c8
+			public const int item3 = 2131493064;
+			
+			// aapt resource value: 0x7f0f00c9
+			public const int layer_send_push_message = 2131493065;
+			
 			/// <summary>
 			/// This static constructor does not run when a const field of Id is read, because those
 			/// values are copied into the calling code.

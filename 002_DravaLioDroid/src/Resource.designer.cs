@@ -180,6 +180,34 @@ namespace DravaLio.Droid
 			
 			public const int view_status_cell = 2130968662;
 			
+			public const int activity_main = 2130968663;
+			
+			public const int activity_new_offline_od = 2130968664;
+			
+			public const int activity_news_details = 2130968665;
+			
+			public const int activity_operational_disturbances = 2130968666;
+			
+			public const int activity_pm_details = 2130968667;
+			
+			public const int appcatalog_screen = 2130968668;
+			
+			public const int bookingmeetingroom_alert = 2130968669;
+			
+			public const int contact_screen = 2130968670;
+			
+			public const int home_screen = 2130968671;
+			
+			public const int intranetnews_screen = 2130968672;
+			
+			public const int meetingrooms_screen = 2130968673;
+			
+			public const int submitreceipt_screen = 2130968674;
+			
+			public const int userprofile_screen = 2130968675;
+			
+			public const int activity_login = 2130968676;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -200,6 +228,20 @@ namespace DravaLio.Droid
 			}
 			
 			private Mipmap()
+			{
+			}
+		}
+		
+		public partial class Style
+		{
+			public const int MyDialogTheme = 2131558400;
+			
+			static Style()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style()
 			{
 			}
 		}

@@ -2,7 +2,6 @@ using Android.Support.V7.Widget;
 using DravaLio.Core.ViewModels;
 using Android.Views;
 using Android.App;
-using DravaLio.DataAccess.Helpers;
 
 namespace DravaLio.Droid.Activities
 {

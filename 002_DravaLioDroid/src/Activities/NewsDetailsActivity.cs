@@ -4,7 +4,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using DravaLio.Core.ViewModels;
 using Android.Webkit;
-using DravaLio.DataAccess.Services;
 using Android.App;
 using static Android.Views.ViewGroup;
 

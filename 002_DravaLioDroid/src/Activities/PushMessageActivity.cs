@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Widget;
 using DravaLio.Core.ViewModels;
-using Square.Picasso;
 using System;
 using Android.Views;
 

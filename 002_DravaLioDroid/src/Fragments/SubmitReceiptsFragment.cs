@@ -3,7 +3,6 @@ namespace DravaLio.Droid.Fragments
     using Android.OS;
     using Android.Runtime;
     using Android.Views;
-    using DravaLio.Core.Collections;
     using DravaLio.Core.ViewModels;
     using DravaLio.Droid.Utils;
     using MvvmCross.Binding.Droid.BindingContext;

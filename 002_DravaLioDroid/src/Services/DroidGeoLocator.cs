@@ -182,7 +182,7 @@ namespace DravaLio.Droid.Services
             try
             {
                 var context = Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
-                var token = await Core.Utils.ProxyFairy.GetToken(context.PackageName, Core.Utils.ProxyFairy.PlatformEnum.Android);
+                var token = await Core.Utils.ProxyFairy.GetToken(context.PackageName, Core.Utils.ProxyFairy.PlatformEnum.Droid);
                 Com.Testfairy.TestFairy.Begin(context, token);
             }
             catch (Exception exception)
