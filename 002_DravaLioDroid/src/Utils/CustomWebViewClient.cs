@@ -29,7 +29,7 @@ namespace DravaLio.Droid.Utils
                 {
                     // This overload builds its request directly, without CreateRequest, so no
                     // token header is added.
-                    HttpWebRequest request = new HttpWebRequest(new Uri(url));
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(url));
                     HttpWebResponse response = request.GetResponse() as HttpWebResponse;
                     var stream = response.GetResponseStream();
 
@@ -96,7 +96,7 @@ namespace DravaLio.Droid.Utils
         private HttpWebRequest CreateRequest(string url)
         {
             var uri = new Uri(url);
-            var request = new HttpWebRequest(uri);
+            var request = (HttpWebRequest)WebRequest.Create(uri);
             var webHeaderCollection = new WebHeaderCollection();
 
             webHeaderCollection.Set(HttpRequestHeader.KeepAlive, "true");
