@@ -20,7 +20,7 @@ using DravaLio.Droid.Converters;
 using DravaLio.Droid.Dialogs;
 using DravaLio.Droid.Fragments;
 using DravaLio.Droid.Utils;
-using DravaLio.Tests.DataAccess;
+using DravaLio.Tests.Core;
 using Gcm.Client;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
@@ -36,26 +36,20 @@ using Fragment = Android.Support.V4.App.Fragment;
 namespace DravaLio.Tests.Droid
 {
     /// <summary>
-    /// Starts the app through its launcher as in a new process, against the backend stand-in, with a new home folder
-    /// (database and logs) per test.
+    /// Starts the app through its launcher as in a new process, against the backend stand-in. The core's fixture gives
+    /// each test a new personal folder and the settings; the launcher's Setup then registers the platform over its doubles.
     /// </summary>
     [Collection("Mvx")]
-    public class DroidAppTests : IClassFixture<ServerFixture>, IDisposable
+    public class DroidAppTests : IClassFixture<AppUnderTest>, IDisposable
     {
-        private readonly string home = Path.Combine(Path.GetTempPath(), "dravalio-droid-" + Guid.NewGuid().ToString("N"));
-        private readonly string oldHome = Environment.GetEnvironmentVariable("HOME");
         private readonly IWebProxy oldProxy = HttpClient.DefaultProxy;
 
-        public DroidAppTests(ServerFixture server)
+        public DroidAppTests(AppUnderTest app)
         {
-            Environment.SetEnvironmentVariable("HOME", home);
-            // The device's personal folder (the database's) always exists.
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
-            Environment.SetEnvironmentVariable("DRAVALIO_API_URL", server.Url);
-            Environment.SetEnvironmentVariable("DRAVALIO_LOG_URL", server.Url + "/logs");
+            app.Start();
             // ProxyFairy posts to a fixed gateway host: this proxy (the backend stand-in, refusing the tunnel) keeps
             // it from reaching it; requests to 127.0.0.1 bypass the proxy.
-            HttpClient.DefaultProxy = new WebProxy(server.Url, true);
+            HttpClient.DefaultProxy = new WebProxy(app.Server.Url, true);
             TestFairy.Begin(null, null);
             GcmClient.Calls.Clear();
         }
@@ -64,10 +58,6 @@ namespace DravaLio.Tests.Droid
         {
             Kill();
             HttpClient.DefaultProxy = oldProxy;
-            Environment.SetEnvironmentVariable("HOME", oldHome);
-            Environment.SetEnvironmentVariable("DRAVALIO_API_URL", null);
-            Environment.SetEnvironmentVariable("DRAVALIO_LOG_URL", null);
-            try { Directory.Delete(home, true); } catch (IOException) { }
         }
 
         /// <summary>The process ends: its activities and dialogs go, and the next launch runs the Setup again.</summary>
