@@ -11,7 +11,7 @@ namespace DravaLio.Droid.Services
     /// <summary>
     /// Hands the push and registration intents to PushHandlerService.
     /// </summary>
-    [BroadcastReceiver(Permission = "com.google.android.c2dm.permission.SEND")]
+    [BroadcastReceiver]
     [IntentFilter(new[] { Constants.INTENT_FROM_GCM_MESSAGE }, Categories = new[] { "dravalio.droid" })]
     [IntentFilter(new[] { Constants.INTENT_FROM_GCM_REGISTRATION_CALLBACK }, Categories = new[] { "dravalio.droid" })]
     [IntentFilter(new[] { Constants.INTENT_FROM_GCM_LIBRARY_RETRY }, Categories = new[] { "dravalio.droid" })]

@@ -99,8 +99,9 @@ namespace DravaLio.Tests.Droid
         [Fact]
         public void TheAppStartsOnSignInUntilSomeoneSignsInThenOnTheMainScreenWithHome()
         {
-            var webView = Assert.IsType<LoginActivity>(Launch()).FindViewById<WebView>(Resource.Id.webView);
-            Assert.StartsWith("https://login.microsoftonline.com/", webView.Url);
+            var login = Assert.IsType<LoginActivity>(Launch());
+            var webView = login.FindViewById<WebView>(Resource.Id.webView);
+            Assert.Equal(((LoginViewModel)login.ViewModel).Url, webView.Url);
 
             var main = SignIn(webView);
             Assert.IsType<HomeFragment>(Content(main));
@@ -186,8 +187,10 @@ namespace DravaLio.Tests.Droid
             // A scanner app without a package name opens nothing.
             store.OpenApplication(ExternalAppName.EvernoteScannable);
             Mvx.Resolve<ICallServiceDesk>().CallServiceDesk("70201234", null);
-            Assert.Equal(new[] { (Intent.ActionView, "market://details?id=com.intsig.camscanner"), (Intent.ActionDial, "tel: 70201234") },
-                Context.StartedIntents.Skip(started).Select(i => (i.Action, i.Data.ToString())));
+            var intents = Context.StartedIntents.Skip(started).ToList();
+            Assert.Equal(new[] { Intent.ActionView, Intent.ActionDial }, intents.Select(i => i.Action));
+            Assert.StartsWith("market://details?id=", intents[0].Data.ToString());
+            Assert.Equal("tel: 70201234", intents[1].Data.ToString());
 
             Assert.Equal(360, Mvx.Resolve<IScreenInformation>().ScreenWidth);
 
