@@ -69,6 +69,8 @@ namespace DravaLio.Server
                 var entry = await new StreamReader(request.Body).ReadToEndAsync();
                 lock (backend) { backend.Logs.Add(entry); }
             });
+            // Stands in for the gateway that hands out the crash reporter's token (DRAVALIO_GATEWAY_URL points here).
+            app.MapPost("/gateway", () => new { Name = "TestFairy", Value = Guid.NewGuid().ToString("N") });
             app.MapGet("/api/profile", () => backend.Profile);
             app.MapGet("/api/profile/access", () => backend.Access);
             app.MapDelete("/api/devices/{id}", (string id) => {

@@ -52,7 +52,8 @@ namespace DravaLio.Core.Utils
 
                 // The status code is not checked; an error body is parsed like a normal reply and
                 // only logged when Value is empty.
-                var response = await new HttpClient().PostAsync("https://proxy.gateway.example/api/gateway", content);
+                // DRAVALIO_GATEWAY_URL, when set, points the request at another gateway.
+                var response = await new HttpClient().PostAsync(Environment.GetEnvironmentVariable("DRAVALIO_GATEWAY_URL") ?? "https://proxy.gateway.example/api/gateway", content);
 
                 var responseString = await response.Content.ReadAsStringAsync();
 

@@ -23,7 +23,7 @@ namespace DravaLio.Tests.Core
     /// </summary>
     public sealed class AppUnderTest : IDisposable
     {
-        private readonly Dictionary<string, string> saved = new[] { "HOME", "XDG_CONFIG_HOME", "DRAVALIO_API_URL", "DRAVALIO_LOG_URL" }
+        private readonly Dictionary<string, string> saved = new[] { "HOME", "XDG_CONFIG_HOME", "DRAVALIO_API_URL", "DRAVALIO_LOG_URL", "DRAVALIO_GATEWAY_URL" }
             .ToDictionary(name => name, Environment.GetEnvironmentVariable);
         private readonly List<string> homes = new List<string>();
 
@@ -40,6 +40,7 @@ namespace DravaLio.Tests.Core
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
             Environment.SetEnvironmentVariable("DRAVALIO_API_URL", Server.Url);
             Environment.SetEnvironmentVariable("DRAVALIO_LOG_URL", Server.Url + "/logs");
+            Environment.SetEnvironmentVariable("DRAVALIO_GATEWAY_URL", Server.Url + "/gateway");
 
             Device = new Device();
             Mvx.RegisterSingleton<IDatabase>(new DroidDatabase());

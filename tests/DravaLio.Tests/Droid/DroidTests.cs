@@ -42,14 +42,9 @@ namespace DravaLio.Tests.Droid
     [Collection("Mvx")]
     public class DroidAppTests : IClassFixture<AppUnderTest>, IDisposable
     {
-        private readonly IWebProxy oldProxy = HttpClient.DefaultProxy;
-
         public DroidAppTests(AppUnderTest app)
         {
             app.Start();
-            // ProxyFairy posts to a fixed gateway host: this proxy (the backend stand-in, refusing the tunnel) keeps
-            // it from reaching it; requests to 127.0.0.1 bypass the proxy.
-            HttpClient.DefaultProxy = new WebProxy(app.Server.Url, true);
             TestFairy.Begin(null, null);
             GcmClient.Calls.Clear();
         }
@@ -57,7 +52,6 @@ namespace DravaLio.Tests.Droid
         public void Dispose()
         {
             Kill();
-            HttpClient.DefaultProxy = oldProxy;
         }
 
         /// <summary>The process ends: its activities and dialogs go, and the next launch runs the Setup again.</summary>
@@ -177,9 +171,8 @@ namespace DravaLio.Tests.Droid
         public void LaunchBeginsTestFairyAndPlatformServicesStartIntentsMeasureTheScreenAndUsePush()
         {
             Launch();
-            Assert.True(SpinWait.SpinUntil(() => TestFairy.Token != null, 10000));
-            // The gateway cannot be reached here, so TestFairy begins with the empty token ProxyFairy gives then.
-            Assert.Equal(string.Empty, TestFairy.Token);
+            // TestFairy begins with the token the gateway stand-in hands out.
+            Assert.True(SpinWait.SpinUntil(() => !string.IsNullOrEmpty(TestFairy.Token), 10000));
 
             var started = Context.StartedIntents.Count;
             var store = Mvx.Resolve<IStoreService>();
