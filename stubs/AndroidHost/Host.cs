@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Input;
 using Android.App;
 using Android.Content;
@@ -14,6 +15,7 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
+using Galnolio.MvvmCross.Core;
 using Galnolio.MvvmCross.Core.Droid;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Droid.Support.V4;
@@ -40,6 +42,8 @@ namespace DravaLio.AndroidHost
         /// <summary>Starts the launcher activity, as the device does when the app's icon is tapped.</summary>
         public string Start()
         {
+            // A phone starts background work at once; the pool's default of one thread a core lets it wait behind blocked ones.
+            ThreadPool.SetMinThreads(64, 64);
             var launcher = typeof(DravaLio.Droid.Setup).Assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Application.Context.StartActivity(new Intent(Application.Context, launcher));
             return Screen();
@@ -99,10 +103,21 @@ namespace DravaLio.AndroidHost
             return Screen();
         }
 
-        /// <summary>The shown view models, front first: an open dialog's, the fragments', the activity's.</summary>
+        /// <summary>The shown view models, front first: an open dialog's, the fragments', the activity's; read once the
+        /// app is idle: its main thread's queue is quiet and no shown view model shows its progress.</summary>
         public List<object> Shown()
         {
-            MvxAndroidMainThreadDispatcher.WaitIdle();
+            var deadline = DateTime.Now.AddSeconds(15);
+            do
+            {
+                MvxAndroidMainThreadDispatcher.WaitIdle();
+            }
+            while (Current().OfType<BaseViewModel>().Any(v => v.ProgressView.IsShown) && DateTime.Now < deadline);
+            return Current();
+        }
+
+        static List<object> Current()
+        {
             var shown = new List<object>();
             if (Activity.Top is MvxCachingFragmentCompatActivity activity)
             {

@@ -31,7 +31,8 @@ namespace DravaLio.Tests.Core
 
         public Device Device { get; private set; }
 
-        public void Start()
+        /// <summary>A fresh personal folder and the settings pointing at the backend stand-in.</summary>
+        public void Prepare()
         {
             var home = Path.Combine(Path.GetTempPath(), "dravalio-app-" + Guid.NewGuid().ToString("N"));
             homes.Add(home);
@@ -41,7 +42,11 @@ namespace DravaLio.Tests.Core
             Environment.SetEnvironmentVariable("DRAVALIO_API_URL", Server.Url);
             Environment.SetEnvironmentVariable("DRAVALIO_LOG_URL", Server.Url + "/logs");
             Environment.SetEnvironmentVariable("DRAVALIO_GATEWAY_URL", Server.Url + "/gateway");
+        }
 
+        public void Start()
+        {
+            Prepare();
             Device = new Device();
             Mvx.RegisterSingleton<IDatabase>(new DroidDatabase());
             Mvx.RegisterSingleton<IPathHelper>(new DroidPathHelper());
