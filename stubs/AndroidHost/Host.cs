@@ -67,7 +67,7 @@ namespace DravaLio.AndroidHost
                         var parts = arg.Split(' ', 2);
                         var property = Find(parts[0]);
                         var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                        property.SetValue(Owner(parts[0]), parts.Length < 2 ? null : Convert.ChangeType(parts[1], type, CultureInfo.InvariantCulture));
+                        property.SetValue(Owner(parts[0]), parts.Length < 2 ? null : parts[1].Contains('#') && type != typeof(string) ? Argument(parts[1]) : Convert.ChangeType(parts[1], type, CultureInfo.InvariantCulture));
                         break;
                     case "press":
                         var alert = Dialog.Shown.OfType<AlertDialog>().Last();
@@ -77,7 +77,10 @@ namespace DravaLio.AndroidHost
                         Views(Activity.Top.Window.DecorView).OfType<WebView>().First().LoadUrl(arg);
                         break;
                     case "back":
-                        Activity.Top.OnBackPressed();
+                        if (Dialog.Shown.LastOrDefault() is Dialog open)
+                            open.Cancel();
+                        else
+                            Activity.Top.OnBackPressed();
                         break;
                     case "push":
                         var intent = new Intent();
@@ -92,7 +95,7 @@ namespace DravaLio.AndroidHost
                         MvxPictureChooserTask.PickedFile = arg;
                         break;
                     default:
-                        return "actions: run Command [text | List#index], set Property value, press Button, link url, back, push url, move lat lon, picture file, quit";
+                        return "actions: run Command [text | List#index], set Property [value | List#index], press Button, link url, back, push url, move lat lon, picture file, quit";
                 }
             }
             catch (Exception exception)
