@@ -176,6 +176,8 @@ namespace DravaLio.AndroidHost
         {
             if (value == null || value is string || value.GetType().IsPrimitive || value is DateTime || value is Enum || value is decimal)
                 return Convert.ToString(value, CultureInfo.InvariantCulture);
+            if (value is System.IO.Stream stream)
+                return stream.Length + " bytes";
             var simple = value.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && (p.PropertyType == typeof(string) || p.PropertyType.IsPrimitive || p.PropertyType.IsEnum
                                                                     || (Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType) == typeof(DateTime)));
             return string.Join(", ", simple.Select(p => p.Name + "=" + Convert.ToString(p.GetValue(value), CultureInfo.InvariantCulture)));

@@ -177,7 +177,7 @@ namespace DravaLio.Tests.DataAccess
             await SignIn();
             var apps = await new AppCatalogRepository(db).GetAppCatalog("Play");
             Assert.Equal(new[] { "Expenses", "Travel" }, apps.Select(a => a.Title));
-            Assert.All(apps, a => Assert.StartsWith("https://play.example/", a.StoreUrl));
+            Assert.All(apps, a => Assert.StartsWith("com.example.", a.StoreUrl));
         }
 
         [Fact]
