@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 port=${PORT:-5080}
 dotnet build stubs/Server -v q --nologo >/dev/null
 dotnet build stubs/AndroidHost -v q --nologo >/dev/null
-dotnet stubs/Server/bin/Debug/net10.0/DravaLio.Server.dll --urls http://127.0.0.1:$port >/dev/null &
+dotnet stubs/Server/bin/Debug/net10.0/DravaLio.Server.dll --urls http://127.0.0.1:$port ${TOKEN_LIFETIME:+--TokenLifetimeSeconds $TOKEN_LIFETIME} >/dev/null &
 server=$!
 trap 'kill $server' EXIT
 until (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; do sleep 0.2; done
