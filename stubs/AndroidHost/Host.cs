@@ -28,6 +28,13 @@ namespace DravaLio.AndroidHost
 {
     public class Host
     {
+        /// <summary>The app's web requests under way, counted through the activities the HTTP client starts and stops.</summary>
+        static int requests;
+
+        static Host() => System.Diagnostics.ActivitySource.AddActivityListener(new System.Diagnostics.ActivityListener { ShouldListenTo = s => s.Name == "System.Net.Http",
+            Sample = (ref System.Diagnostics.ActivityCreationOptions<System.Diagnostics.ActivityContext> o) => System.Diagnostics.ActivitySamplingResult.AllData,
+            ActivityStarted = a => Interlocked.Increment(ref requests), ActivityStopped = a => Interlocked.Decrement(ref requests) });
+
         public static void Main(string[] args)
         {
             var host = new Host();
@@ -104,7 +111,7 @@ namespace DravaLio.AndroidHost
         }
 
         /// <summary>The shown view models, front first: an open dialog's, the fragments', the activity's; read once the
-        /// app is idle: its main thread's queue is quiet and no shown view model shows its progress.</summary>
+        /// app is idle: its main thread's queue is quiet, no shown view model shows its progress and no web request is under way.</summary>
         public List<object> Shown()
         {
             var deadline = DateTime.Now.AddSeconds(15);
@@ -112,7 +119,7 @@ namespace DravaLio.AndroidHost
             {
                 MvxAndroidMainThreadDispatcher.WaitIdle();
             }
-            while (Current().OfType<BaseViewModel>().Any(v => v.ProgressView.IsShown) && DateTime.Now < deadline);
+            while ((Current().OfType<BaseViewModel>().Any(v => v.ProgressView.IsShown) || requests > 0) && DateTime.Now < deadline);
             return Current();
         }
 
@@ -176,6 +183,8 @@ namespace DravaLio.AndroidHost
         {
             if (value == null || value is string || value.GetType().IsPrimitive || value is DateTime || value is Enum || value is decimal)
                 return Convert.ToString(value, CultureInfo.InvariantCulture);
+            if (value is System.IO.Stream stream)
+                return stream.Length + " bytes";
             var simple = value.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && (p.PropertyType == typeof(string) || p.PropertyType.IsPrimitive || p.PropertyType.IsEnum
                                                                     || (Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType) == typeof(DateTime)));
             return string.Join(", ", simple.Select(p => p.Name + "=" + Convert.ToString(p.GetValue(value), CultureInfo.InvariantCulture)));

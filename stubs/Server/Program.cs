@@ -87,8 +87,9 @@ namespace DravaLio.Server
             app.MapGet("/api/contacts", () => {
                 lock (backend) return backend.Disturbances.Select(d => new { d.Id, d.ListItemId, d.Title, d.BreakdownStart, d.Status }).ToList();
             });
+            // A push link ".../contacts/<id>" names no list item: the app then asks with listItemId 0 and the id alone counts.
             app.MapGet("/api/contacts/{id:int}", (int id, int listItemId) => {
-                lock (backend) return Found(backend.Disturbances.FirstOrDefault(d => d.Id == id && d.ListItemId == listItemId));
+                lock (backend) return Found(backend.Disturbances.FirstOrDefault(d => d.Id == id && (d.ListItemId == listItemId || listItemId == 0)));
             });
             app.MapPost("/api/contacts", (ContactInput input) => {
                 lock (backend) {
