@@ -146,7 +146,16 @@ namespace DravaLio.AndroidHost
                 text.AppendLine("== " + viewModel.GetType().Name);
                 foreach (var property in Properties(viewModel).Where(p => !typeof(ICommand).IsAssignableFrom(p.PropertyType)))
                 {
-                    var value = property.GetValue(viewModel);
+                    object value;
+                    try
+                    {
+                        value = property.GetValue(viewModel);
+                    }
+                    catch (Exception exception)
+                    {
+                        value = "! " + (exception.InnerException ?? exception).Message;
+                    }
+
                     if (value is IEnumerable list && !(value is string))
                     {
                         text.AppendLine("  " + property.Name + ":");
