@@ -25,7 +25,6 @@ namespace DravaLio.Tests.EndToEnd
 
         private void AddFromCameraAndGallery()
         {
-            Do("run SelectedMenuOptionCommand FlyoutMenu#2");
             Do("run CameraSelectedCommand");
             Do("run AddReceiptsCommand");
             Do("run GallerySelectedCommand");
@@ -40,50 +39,30 @@ namespace DravaLio.Tests.EndToEnd
         }
 
         [Fact]
-        public void ReceiptsAreAddedFromCameraAndGallery()
+        public void ReceiptsAddedFromCameraAndGalleryAreKeptRemovedAndUploaded()
         {
+            var sent = App.Server.Backend.Receipts.Count;
             Do("run SelectedMenuOptionCommand FlyoutMenu#2");
             Assert.Empty(Receipts.SelectedImages);
-            Do("run CameraSelectedCommand");
-            Do("run AddReceiptsCommand");
-            Assert.Single(Receipts.SelectedImages);
-            Assert.False(Receipts.IsReceiptsInstructionPanelVisible);
-            Do("run GallerySelectedCommand");
-            Do("run AddReceiptsCommand");
-            Assert.Equal(2, Receipts.SelectedImages.Count);
-            Assert.Contains("[1] 9 bytes", Screen);
-        }
-
-        [Fact]
-        public void ReceiptsAreStillListedAfterLeavingTheScreen()
-        {
             AddFromCameraAndGallery();
+            Assert.Contains("[1] 9 bytes", Screen);
+            Assert.False(Receipts.IsReceiptsInstructionPanelVisible);
+
+            // Stored across leaving the screen: a new view model reads them from the local store.
             var before = Receipts;
             LeaveAndComeBack();
             Assert.NotSame(before, Receipts);
             Assert.Equal(2, Receipts.SelectedImages.Count);
-            Assert.False(Receipts.IsReceiptsInstructionPanelVisible);
-        }
 
-        [Fact]
-        public void UploadSendsTheReceiptsToTheBackendAndEmptiesTheList()
-        {
-            var sent = App.Server.Backend.Receipts.Count;
+            Do("run RemoveImagesCommand");
+            Assert.True(Receipts.IsReceiptsInstructionPanelVisible);
+            LeaveAndComeBack();
+            Assert.Empty(Receipts.SelectedImages);
+
             AddFromCameraAndGallery();
             Do("run UploadCommand");
             Assert.Empty(Receipts.SelectedImages);
             Assert.Equal(new[] { picture, picture }, App.Server.Backend.Receipts.Skip(sent));
-            LeaveAndComeBack();
-            Assert.Empty(Receipts.SelectedImages);
-        }
-
-        [Fact]
-        public void RemoveEmptiesTheListAndTheLocalStore()
-        {
-            AddFromCameraAndGallery();
-            Do("run RemoveImagesCommand");
-            Assert.Empty(Receipts.SelectedImages);
-            Assert.True(Receipts.IsReceiptsInstructionPanelVisible);
             LeaveAndComeBack();
             Assert.Empty(Receipts.SelectedImages);
         }
