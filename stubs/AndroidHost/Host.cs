@@ -83,6 +83,8 @@ namespace DravaLio.AndroidHost
                     case "link":
                         Views(Activity.Top.Window.DecorView).OfType<WebView>().First().LoadUrl(arg);
                         break;
+                    case "start":
+                        return Start();
                     case "back":
                         if (Dialog.Shown.LastOrDefault() is Dialog open)
                             open.Cancel();
@@ -102,7 +104,7 @@ namespace DravaLio.AndroidHost
                         MvxPictureChooserTask.PickedFile = arg;
                         break;
                     default:
-                        return "actions: run Command [text | List#index], set Property [value | List#index], press Button, link url, back, push url, move lat lon, picture file, quit";
+                        return "actions: run Command [text | List#index], set Property [value | List#index], press Button, link url, back, start, push url, move lat lon, picture file, quit";
                 }
             }
             catch (Exception exception)
@@ -175,6 +177,9 @@ namespace DravaLio.AndroidHost
             foreach (var alert in Dialog.Shown.OfType<AlertDialog>())
             {
                 var buttons = new[] { -1, -2, -3 }.Select(alert.GetButton).Where(b => b != null).Select(b => "[" + b.Text + "]");
+                // A dialog screen's own window (the booking dialog) has only its view: its view model is printed above.
+                if (string.IsNullOrEmpty(alert.Title) && string.IsNullOrEmpty(alert.Message) && !buttons.Any())
+                    continue;
                 text.AppendLine("!! " + alert.Title + ": " + alert.Message + " " + string.Join(" ", buttons));
             }
 
