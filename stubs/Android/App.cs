@@ -38,7 +38,7 @@ namespace Android.App
 
         public Window Window { get; }
 
-        public View CurrentFocus { get; internal set; }
+        public View CurrentFocus { get; }
 
         public bool IsFinishing { get; private set; }
 
@@ -59,9 +59,6 @@ namespace Android.App
         public View FindViewById(int id) => Window.DecorView.FindViewById(id);
 
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
-
-        /// <summary>The stand-in has no separate UI thread: the action runs at once on the caller's thread.</summary>
-        public void RunOnUiThread(Action action) => action();
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
 
@@ -306,8 +303,6 @@ namespace Android.App
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Positive, text, handler);
 
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Negative, text, handler);
-
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton(DialogButtonType.Neutral, text, handler);
 
             Builder SetButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
             {

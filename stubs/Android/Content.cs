@@ -95,12 +95,6 @@ namespace Android.Content
             return this;
         }
 
-        public Intent AddFlags(ActivityFlags flags)
-        {
-            Flags |= flags;
-            return this;
-        }
-
         public Intent PutExtra(string name, string value) => Put(name, value);
 
         public Intent PutExtra(string name, int value) => Put(name, value);
@@ -116,10 +110,6 @@ namespace Android.Content
         public bool HasExtra(string name) => Extras.ContainsKey(name);
 
         public string GetStringExtra(string name) => Extras.GetString(name);
-
-        public int GetIntExtra(string name, int defaultValue) => HasExtra(name) ? Extras.GetInt(name) : defaultValue;
-
-        public bool GetBooleanExtra(string name, bool defaultValue) => HasExtra(name) ? Extras.GetBoolean(name) : defaultValue;
 
         public override string ToString() => $"Intent {Action} {Data} {ComponentType?.Name}".TrimEnd();
     }
@@ -150,8 +140,6 @@ namespace Android.Content
     public class BroadcastReceiverAttribute : Attribute
     {
         public string Permission { get; set; }
-
-        public bool Exported { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -165,8 +153,6 @@ namespace Android.Content
         public string[] Actions { get; }
 
         public string[] Categories { get; set; }
-
-        public string DataScheme { get; set; }
     }
 }
 
@@ -175,9 +161,6 @@ namespace Android.Content.Res
     public class Resources : Java.Lang.Object
     {
         public Util.DisplayMetrics DisplayMetrics { get; } = Util.DisplayMetrics.Device();
-
-        /// <summary>The value of the app's Resource.&lt;DefType&gt;.&lt;name&gt; constant, 0 when there is none.</summary>
-        public int GetIdentifier(string name, string defType, string defPackage) => Views.AppResources.Constant(defType, name);
     }
 }
 

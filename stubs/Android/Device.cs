@@ -17,19 +17,7 @@ namespace Android.OS
 
         public bool ContainsKey(string key) => values.ContainsKey(key);
 
-        public ICollection<string> KeySet() => values.Keys;
-
-        public void PutString(string key, string value) => Put(key, value);
-
         public string GetString(string key) => Get(key) as string;
-
-        public void PutInt(string key, int value) => Put(key, value);
-
-        public int GetInt(string key) => Get(key) is int value ? value : 0;
-
-        public void PutBoolean(string key, bool value) => Put(key, value);
-
-        public bool GetBoolean(string key) => Get(key) is bool value && value;
     }
 
     public interface IBinder : Runtime.IJavaObject { }

@@ -135,8 +135,6 @@ namespace Android.Support.V4.App
 
         public IList<Fragment> Fragments => added.ToList();
 
-        public int BackStackEntryCount => backStack.Count;
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
         public Fragment FindFragmentByTag(string tag) => added.LastOrDefault(f => f.Tag == tag);

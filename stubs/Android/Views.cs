@@ -39,13 +39,9 @@ namespace Android.Views
 
         public ViewStates Visibility { get; set; }
 
-        public bool Enabled { get; set; } = true;
-
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
         public IBinder WindowToken => windowToken;
-
-        public bool IsFocused => (Context as Activity)?.CurrentFocus == this;
 
         public event EventHandler Click;
 
@@ -56,30 +52,6 @@ namespace Android.Views
         {
             Click?.Invoke(this, EventArgs.Empty);
             return Click != null;
-        }
-
-        /// <summary>Takes the focus of its activity; the view that had it gets FocusChange(false), this one FocusChange(true).</summary>
-        public bool RequestFocus()
-        {
-            var activity = Context as Activity;
-            if (activity == null || IsFocused)
-            {
-                return IsFocused;
-            }
-
-            activity.CurrentFocus?.ClearFocus();
-            activity.CurrentFocus = this;
-            FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
-            return true;
-        }
-
-        public void ClearFocus()
-        {
-            if (IsFocused)
-            {
-                ((Activity)Context).CurrentFocus = null;
-                FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
-            }
         }
 
         public void SetBackgroundColor(Color color) { }
@@ -408,8 +380,6 @@ namespace Android.Views
         }
 
         static int? ConstantOf(Type resource, string kind, string name) => resource.GetNestedType(kind)?.GetField(name)?.GetValue(null) as int?;
-
-        internal static int Constant(string kind, string name) => ResourceTypes().Select(r => ConstantOf(r, char.ToUpperInvariant(kind[0]) + kind.Substring(1), name)).FirstOrDefault(v => v != null) ?? 0;
 
         internal static AppResources ForLayout(int layoutId, out string name)
         {

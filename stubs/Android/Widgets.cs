@@ -43,10 +43,6 @@ namespace Android.Widget
     public class ImageView : View
     {
         public ImageView(Context context, IAttributeSet attrs = null, int defStyleAttr = 0) : base(context, attrs, defStyleAttr) { }
-
-        public int ImageResource { get; private set; }
-
-        public void SetImageResource(int resId) => ImageResource = resId;
     }
 
     public class ProgressBar : View
@@ -79,13 +75,6 @@ namespace Android.Widget
         public AdapterView(Context context, IAttributeSet attrs = null, int defStyleAttr = 0) : base(context, attrs, defStyleAttr) { }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
-
-        /// <summary>A tap on the item at the position: raises ItemClick; false when nobody listens.</summary>
-        public bool PerformItemClick(View view, int position, long id)
-        {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(view, position));
-            return ItemClick != null;
-        }
 
         public class ItemClickEventArgs : EventArgs
         {
@@ -217,8 +206,6 @@ namespace Android.Support.Design.Widget
         public TabLayout(Context context, IAttributeSet attrs = null, int defStyleAttr = 0) : base(context, attrs, defStyleAttr) { }
 
         public int TabCount => tabs.Count;
-
-        public int SelectedTabPosition => tabs.IndexOf(selected);
 
         public event EventHandler<TabSelectedEventArgs> TabSelected;
 

@@ -10,11 +10,7 @@ namespace MvvmCross.Platform
 
         public static T Resolve<T>() where T : class => (T)Container.Resolve(typeof(T));
 
-        public static object Resolve(Type type) => Container.Resolve(type);
-
         public static bool CanResolve<T>() where T : class => Container.CanResolve(typeof(T));
-
-        public static bool CanResolve(Type type) => Container.CanResolve(type);
 
         public static void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class => Container.Register(typeof(TInterface), () => theObject);
 
@@ -29,9 +25,6 @@ namespace MvvmCross.Platform
 
         /// <summary>The factory runs on every Resolve.</summary>
         public static void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class => Container.Register(typeof(TInterface), () => constructor());
-
-        /// <summary>Every Resolve constructs a new TType through constructor injection.</summary>
-        public static void RegisterType<TInterface, TType>() where TInterface : class where TType : class, TInterface => Container.Register(typeof(TInterface), () => Container.IocConstruct(typeof(TType)));
 
         public static void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface => RegisterSingleton<TInterface>(() => IocConstruct<TType>());
 
