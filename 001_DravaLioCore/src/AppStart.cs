@@ -14,7 +14,7 @@ namespace DravaLio.Core
     public class AppStart : IMvxAppStart
     {
         /// <summary>
-        /// Returns at once. Navigation runs without being awaited, so any failure is only logged.
+        /// Returns at once. Navigation runs on in Navigate, which logs any failure.
         /// </summary>
         public void Start (object hint = null)
         {
@@ -34,13 +34,13 @@ namespace DravaLio.Core
             {
                 // A signed-in user goes to the main screen, anyone else to login.
                 if (accountRepository.IsUserLoggedIn ())
-                    navigationService.Navigate<MainViewModel> ();
+                    await navigationService.Navigate<MainViewModel> ();
                 else
-                    navigationService.Navigate<LoginViewModel> ();
+                    await navigationService.Navigate<LoginViewModel> ();
             }
             catch (Exception ex)
             {
-                Logger.Instance.Error (String.Format ("{0}", ex.ToString ()));
+                Logger.Instance?.Error (String.Format ("{0}", ex.ToString ()));
             }
         }
     }

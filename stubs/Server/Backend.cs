@@ -8,7 +8,7 @@ using System.Text.Json.Nodes;
 
 namespace DravaLio.Server
 {
-    public record News(int NewsID, string NewsTitle, DateTimeOffset Published, string Summary, string PageContent, string AuthorName, bool HasImage, string RollUpImage);
+    public record News(int NewsID, string NewsTitle, DateTimeOffset? Published, string Summary, string PageContent, string AuthorName, bool HasImage, string RollUpImage);
     public record Disturbance(int Id, int ListItemId, string Title, string Description, string Workaround, string Status, DateTimeOffset BreakdownStart);
     public record ContactInput(string Title, string Description, string Workaround, string Status);
     public record Push(int Id, int ListItemId, string Title);

@@ -238,7 +238,7 @@ namespace DravaLio.Core.ViewModels
                 {
                     InvokeOnMainThread(() =>
                     {
-						Notificator.ShowAlert(Translator.GetText("Error"), ex.ToString(),
+						Notificator.ShowAlert(Translator.GetText("Error"), errorMessage,
                             Translator.GetText("OK"), cancelAction);
                     });
                 }

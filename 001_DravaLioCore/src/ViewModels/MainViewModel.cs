@@ -370,8 +370,8 @@ namespace DravaLio.Core.ViewModels
                     if (split != null && split.Length > 1)
                     {
                         var pushScreen = split[split.Length - 2];
-                        // A last segment that is not a number throws here; the catch handles it,
-                        // and the URL is not cleared on that path.
+                        // A last segment that is not a number throws here; the catch handles it
+                        // and clears the URL as well.
                         var value = int.Parse(split[split.Length - 1]);
 
                         if (pushScreen.Equals("news"))
@@ -395,6 +395,7 @@ namespace DravaLio.Core.ViewModels
             }
             catch (Exception ex)
             {
+                ViewState.PushUrl = string.Empty;
                 ExceptionHandler(ex);
             }
         }

@@ -568,12 +568,13 @@ namespace DravaLio.Core.ViewModels
         private void LoadHourRange()
         {
             // The start comes from DateTimeRounder applied to the current time, and the end is set
-            // 30 minutes later.
+            // 30 minutes later, with the slider back at one slot to match.
             this.MeetingStartDate = DateTimeRounder.Round(DateTime.Now);
             this.MeetingEndDate = this.MeetingStartDate.Add(new TimeSpan(0, 30, 0));
+            this.ProgressSlider = 1;
         }
 
-        private List<MeetingRoomCell> allMeetingRooms;
+        private List<MeetingRoomCell> allMeetingRooms = new List<MeetingRoomCell>();
         private MvxSubscriptionToken roomBookedMessageSubscriptionToken;
         private bool hasRoomBooked = false;
 
@@ -594,10 +595,15 @@ namespace DravaLio.Core.ViewModels
                     this.IsNoMeetingViewVisible = false;
                     this.IsMeetingRoomBookedViewVisible = false;
 
+                    // Filled aside and then assigned whole, so a slider change on the main thread
+                    // never enumerates a list that is still being filled.
+                    var meetingRoomCells = new List<MeetingRoomCell>();
                     foreach (MeetingOfficeRoomModel meetingRoom in rooms)
                     {
-                        this.allMeetingRooms.Add(new MeetingRoomCell(this.Translator, meetingRoom));
+                        meetingRoomCells.Add(new MeetingRoomCell(this.Translator, meetingRoom));
                     }
+
+                    this.allMeetingRooms = meetingRoomCells;
                 }
                 else
                 {
@@ -632,8 +638,8 @@ namespace DravaLio.Core.ViewModels
         {
             try
             {
-                // Null only if the list load threw before assignment; otherwise it may be empty
-                // and still be sent.
+                // Never null, as the field starts as an empty list; it may be empty and still be
+                // sent.
                 if (this.allMeetingRooms != null)
                 {
                     var meetingRoomIds = new List<string>();
@@ -670,7 +676,7 @@ namespace DravaLio.Core.ViewModels
             }
             catch (ApiException ex)
             {
-                bool needToHandle = await HandleApiException(ex, null, LoadAllAvailableMeetingRooms);
+                bool needToHandle = await HandleApiException(ex, null, LoadFreeMeetingRomms);
                 if (needToHandle)
                 {
                     ApiExceptionHandler(ex);
@@ -743,12 +749,11 @@ namespace DravaLio.Core.ViewModels
             try
             {
                 Meeting response = await this.meetingRepository.GetMeeting();
+                // Set before the UI update so LoadMeeting, checking right after the await, starts
+                // location tracking only when there is no booking (any longer).
+                hasRoomBooked = response != null;
                 if (response != null)
                 {
-                    // Set before the UI update so LoadMeeting, checking right after the await,
-                    // does not start location tracking.
-                    hasRoomBooked = true;
-
                     this.RunOnMainThread(() =>
                     {
                         this.BookedMeeting = response;

@@ -231,18 +231,18 @@ namespace DravaLio.Core.ViewModels
 					return;
 				}
 
-                // The status is found by comparing the selected cell's translated Name with enum
-                // names, and if none match it stays at the enum default.
+                // The status is found by the selected cell's Id (0, 1 and 2 as in Statuses), so
+                // it does not depend on the language of the cell's Name.
                 var status = default(ContactInputModel.StatusEnum);
-				if (StatusSelected.Name == ContactInputModel.StatusEnum.Problem.ToString())
+				if (StatusSelected.Id == 0)
 				{
 					status = ContactInputModel.StatusEnum.Problem;
 				}
-				else if (StatusSelected.Name == ContactInputModel.StatusEnum.Solved.ToString())
+				else if (StatusSelected.Id == 2)
 				{
 					status = ContactInputModel.StatusEnum.Solved;
 				}
-				else if (StatusSelected.Name == ContactInputModel.StatusEnum.SolvedWorkaround.ToString().SplitCamelCase().OnlyFirstLetterToUpper())
+				else if (StatusSelected.Id == 1)
 				{
 					status = ContactInputModel.StatusEnum.SolvedWorkaround;
 				}
@@ -258,15 +258,15 @@ namespace DravaLio.Core.ViewModels
 				{
 					await disturbanceRepository.UpdateDisturbance((int)id, Title, Description, Workaround, status);
 					// After an edit the shared details model is replaced so the details screen
-					// shows the new values without reloading, and its Status stores the cell's
-					// display name.
+					// shows the new values without reloading, and its Status stores the status in
+					// the form GetStatus reads back, whatever the language.
 					ViewState.DetailsModel = new DisturbanceDetailsModel()
 					{ 
 						Id = (int)id,
 						Title = Title,
 						Description = Description,
 						Workaround = Workaround,
-						Status = StatusSelected.Name
+						Status = status.ToString().SplitCamelCase().OnlyFirstLetterToUpper()
 					};
 				}
 

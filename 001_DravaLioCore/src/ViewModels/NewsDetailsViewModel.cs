@@ -241,9 +241,8 @@ namespace DravaLio.Core.ViewModels
                         this.NewsDetailsPageContent = this.newsDetailsModel.PageContent;
 
                         var publishText = string.Format("Published By: {0}", this.newsDetailsModel.AuthorName);
-                        // InitialPublishDate is nullable and .Value is used directly, so a missing
-                        // date throws inside the main-thread action and not in this try block.
-                        var dateText = (newsDetailsModel.InitialPublishDate.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
+                        // InitialPublishDate is nullable; a missing date leaves the date line empty.
+                        var dateText = (newsDetailsModel.InitialPublishDate?.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
                         this.NewsDetailsFooter = string.Format("{0}<br>{1}", publishText, dateText);
 
                         // Remove the img tag from the html

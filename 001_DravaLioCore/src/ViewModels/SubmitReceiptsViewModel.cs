@@ -204,17 +204,22 @@ namespace DravaLio.Core.ViewModels
 			RunInAsync<Task>(LoadImages);
 		}
 
-		private void OnReceipts()
+		private async void OnReceipts()
 		{
-			if (IsCameraIconSelected)
+			try
 			{
-				// These async methods are called without awaiting, so any exception they throw is
-				// never observed here.
-				OnTakeAvatarPhotoFromCamera();
+				if (IsCameraIconSelected)
+				{
+					await OnTakeAvatarPhotoFromCamera();
+				}
+				else
+				{
+					await OnTakeAvatarPhotoFromGallery();
+				}
 			}
-			else
+			catch (Exception e)
 			{
-				OnTakeAvatarPhotoFromGallery();
+				ExceptionHandler(e);
 			}
 		}
 

@@ -55,9 +55,8 @@ namespace DravaLio.Core.ViewModels
 		{ 
 			get
 			{
-				// This throws if Profile is still null, which is the case until LoadProfile has
-				// set it.
-				return string.Format("{0} {1}", Profile.FirstName, Profile.Surname);
+				// Empty until LoadProfile has set Profile.
+				return Profile == null ? string.Empty : string.Format("{0} {1}", Profile.FirstName, Profile.Surname);
 			}
 		}
 

@@ -77,15 +77,14 @@ namespace DravaLio.Tests.Core
         }
 
         [Fact]
-        public async Task A504AlertsUnderItsOwnTitleWithTheServersMessageAndOtherErrorsUnderError()
+        public async Task A504AlertsUnderItsOwnTitleAndOtherErrorsUnderErrorBothWithTheServersMessage()
         {
             await probe.Load(() => throw new ApiException(504, "Error calling api/news: 504", "{\"message\":\"The gateway timed out.\"}"));
             await account.Login("code");
             await probe.Load(() => Mvx.Resolve<INewsRepository>().GetNewsDetails(99));
 
             var alerts = app.Device.Alerts;
-            Assert.Equal(("The server took too long to answer", "The gateway timed out.", "Error"), (alerts[0].Title, alerts[0].Message, alerts[1].Title));
-            Assert.Contains("api/news/99: 404", alerts[1].Message);
+            Assert.Equal(("The server took too long to answer", "The gateway timed out.", "Error", "Not found."), (alerts[0].Title, alerts[0].Message, alerts[1].Title, alerts[1].Message));
         }
 
         [Fact]

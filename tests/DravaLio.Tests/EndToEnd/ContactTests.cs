@@ -3,6 +3,8 @@ using System.Linq;
 using DravaLio.Core.ViewModels;
 using DravaLio.Server;
 using DravaLio.Tests.Core;
+using Galnolio.MvvmCross.TranslatePlugin;
+using MvvmCross.Platform;
 using Xunit;
 
 namespace DravaLio.Tests.EndToEnd
@@ -70,6 +72,38 @@ namespace DravaLio.Tests.EndToEnd
             Do("run SendCommand");
             Assert.Contains("!! : The push message was sent.", Screen);
             Assert.Equal(new Push(created.Id, Backend.Offline, "Lift stuck again"), Assert.Single(App.Server.Backend.Pushes));
+        }
+
+        /// <summary>The app's texts in another language: the three statuses read otherwise.</summary>
+        private class OtherLanguage : ITranslatePlugin
+        {
+            private readonly ITranslatePlugin english = Mvx.Resolve<ITranslatePlugin>();
+
+            public string GetText(string key) => key.StartsWith("NewOfflineOd") ? "[" + key + "]" : english.GetText(key);
+
+            public string GetText(string key, params object[] args) => english.GetText(key, args);
+        }
+
+        [Fact]
+        public void InAnotherLanguageThePickedStatusIsSavedAndEditedAgain()
+        {
+            SignIn();
+            Mvx.RegisterSingleton<ITranslatePlugin>(new OtherLanguage());
+            Do("run SelectedMenuOptionCommand FlyoutMenu#5");
+            Do("run CreateOfflineOdCommand");
+            Do("set Title Door jammed");
+            Do("set StatusSelected Statuses#2");
+            Do("run SaveCommand");
+            var created = App.Server.Backend.Disturbances.Single(d => d.Title == "Door jammed");
+            Assert.Equal("Solved", created.Status);
+
+            Do("run EditCommand");
+            Do("set StatusSelected Statuses#1");
+            Do("run SaveCommand");
+            Do("run EditCommand");
+            Do("run SaveCommand");
+            Assert.Null(Shown<NewOfflineOdViewModel>());
+            Assert.Equal("SolvedWorkaround", App.Server.Backend.Disturbances.Single(d => d.Id == created.Id).Status);
         }
     }
 }

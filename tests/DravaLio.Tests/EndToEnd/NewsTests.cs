@@ -33,6 +33,11 @@ namespace DravaLio.Tests.EndToEnd
 
             Do("back");
             Assert.NotNull(Shown<IntranetNewsViewModel>());
+
+            // An article with no publish date still shows, with an empty date line.
+            App.Server.Backend.News.Add(new News(4, "Draft", null, "Soon.", "<p>Soon.</p>", "HR", false, null));
+            Do("push https://portal.example/sites/news/4");
+            Assert.Equal(("Draft", "Published By: HR<br>"), (Shown<NewsDetailsViewModel>().NewsDetailsTitle, Shown<NewsDetailsViewModel>().NewsDetailsFooter));
         }
 
         [Fact]
