@@ -33,7 +33,7 @@ namespace DravaLio.Droid.Utils
                     HttpWebResponse response = request.GetResponse() as HttpWebResponse;
                     var stream = response.GetResponseStream();
 
-                    return new WebResourceResponse(response.ContentType, response.ContentEncoding, stream);
+                    return new WebResourceResponse(response.ContentType.Split(';')[0], response.CharacterSet, stream);
                 }
                 catch (Exception exception)
                 {
@@ -58,7 +58,7 @@ namespace DravaLio.Droid.Utils
                     HttpWebResponse response = request.GetResponse() as HttpWebResponse;
                     var stream = response.GetResponseStream();
 
-                    return new WebResourceResponse(response.ContentType, response.ContentEncoding, stream);
+                    return new WebResourceResponse(response.ContentType.Split(';')[0], response.CharacterSet, stream);
                 }
                 catch (Exception exception)
                 {

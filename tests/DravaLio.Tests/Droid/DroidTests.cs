@@ -21,6 +21,7 @@ using DravaLio.Droid.Dialogs;
 using DravaLio.Droid.Fragments;
 using DravaLio.Droid.Utils;
 using DravaLio.Tests.Core;
+using DravaLio.Tests.DataAccess;
 using Gcm.Client;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
@@ -250,6 +251,23 @@ namespace DravaLio.Tests.Droid
             var intent = Context.StartedIntents.Last();
             Assert.Equal((Intent.ActionView, "https://company.example/people"), (intent.Action, intent.Data.ToString()));
             Assert.Null(view.Url);
+
+            // An intercepted page hands on its MIME type and charset apart.
+            var page = "http://127.0.0.1:" + ServerFixture.FreePort() + "/";
+            using var listener = new HttpListener { Prefixes = { page } };
+            listener.Start();
+            listener.GetContextAsync().ContinueWith(context =>
+            {
+                context.Result.Response.ContentType = "text/html; charset=utf-8";
+                context.Result.Response.Close(new byte[] { 60, 112, 62 }, false);
+            });
+            var response = client.ShouldInterceptRequest(view, new Request { Url = Android.Net.Uri.Parse(page) });
+            Assert.Equal(("text/html", "utf-8", 3), (response.MimeType, response.Encoding, new StreamReader(response.Data).ReadToEnd().Length));
+        }
+
+        private class Request : Java.Lang.Object, IWebResourceRequest
+        {
+            public Android.Net.Uri Url { get; set; }
         }
     }
 }
