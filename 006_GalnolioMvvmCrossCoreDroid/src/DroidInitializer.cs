@@ -13,8 +13,9 @@ namespace Galnolio.MvvmCross.Core.Droid
             {
                 Mvx.RegisterSingleton<INotificator>(new DroidNotificator());
             }
-            // Registered unconditionally, so these are always replaced on each call.
-            Mvx.RegisterSingleton<ITimer>(new DroidTimer());
+            // Registered unconditionally, so these are always replaced on each call; each resolve
+            // of the timer gives a timer of its own.
+            Mvx.RegisterType<ITimer>(() => new DroidTimer());
 			Mvx.RegisterSingleton<IDeviceInformation>(new DroidDeviceInformation());
 		}
 	}

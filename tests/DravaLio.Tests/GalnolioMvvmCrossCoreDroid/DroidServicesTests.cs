@@ -1,17 +1,26 @@
 using System.Threading;
 using Galnolio.MvvmCross.Core;
 using Galnolio.MvvmCross.Core.Droid;
+using MvvmCross.Platform;
 using Xunit;
 
 namespace DravaLio.Tests.GalnolioMvvmCrossCoreDroid
 {
+    [Collection("Mvx")]
     public class DroidServicesTests
     {
         [Fact]
-        public void TimerTicksUntilStopped()
+        public void TimerTicksUntilStoppedWhateverAnotherResolvedTimerIsSetTo()
         {
+            DroidInitializer.RegisterTypes(false);
             var ticks = 0;
-            var timer = new DroidTimer { Interval = 10, OnTick = () => Interlocked.Increment(ref ticks) };
+            var timer = Mvx.Resolve<Galnolio.MvvmCross.Core.ITimer>();
+            timer.Interval = 10;
+            timer.OnTick = () => Interlocked.Increment(ref ticks);
+            var other = Mvx.Resolve<Galnolio.MvvmCross.Core.ITimer>();
+            other.Interval = 1000;
+            other.OnTick = () => { };
+            other.Dispose();
 
             timer.Start();
             Assert.True(SpinWait.SpinUntil(() => Volatile.Read(ref ticks) >= 2, 5000));
