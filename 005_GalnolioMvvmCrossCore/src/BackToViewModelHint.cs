@@ -40,9 +40,10 @@ namespace Galnolio.MvvmCross.Core
         public BackToViewModelHint(Type viewmodelToClose, bool likeModal = false)
         {
             this.ViewModelToClose = viewmodelToClose;
+            this.LikeModal = likeModal;
         }
 
-        public BackToViewModelHint(Type viewmodelToClose, Type toViewModel, bool likeModal = false) : this(viewmodelToClose, false)
+        public BackToViewModelHint(Type viewmodelToClose, Type toViewModel, bool likeModal = false) : this(viewmodelToClose, likeModal)
         {
             this.ToViewModel = toViewModel;
         }

@@ -60,6 +60,8 @@ namespace DravaLio.Tests.GalnolioMvvmCrossCore
         {
             this.viewModel.CloseTo(typeof(TargetViewModel));
             this.viewModel.CloseTabs(2, 0);
+            this.viewModel.CloseModal(null);
+            this.viewModel.CloseModal(typeof(TargetViewModel));
 
             var back = Assert.IsType<BackToViewModelHint>(this.presenter.Hints[0]);
             Assert.Equal(typeof(ProbeViewModel), back.ViewModelToClose);
@@ -68,7 +70,8 @@ namespace DravaLio.Tests.GalnolioMvvmCrossCore
             var tabs = Assert.IsType<BackToViewModelHint>(this.presenter.Hints[1]);
             Assert.Null(tabs.ToViewModel);
             Assert.Equal("2_0", tabs.TabsObject.TabId);
-            Assert.Equal(2, this.dispatcher.Requests);
+            Assert.Equal((false, true, true), (back.LikeModal, ((BackToViewModelHint)this.presenter.Hints[2]).LikeModal, ((BackToViewModelHint)this.presenter.Hints[3]).LikeModal));
+            Assert.Equal(4, this.dispatcher.Requests);
         }
 
         [Fact]
@@ -103,6 +106,12 @@ namespace DravaLio.Tests.GalnolioMvvmCrossCore
             public void CloseTo(Type toViewModel) => this.Close<ProbeViewModel>(toViewModel);
 
             public void CloseTabs(params int[] tabIds) => this.Close<ProbeViewModel>(tabIds);
+
+            public void CloseModal(Type toViewModel)
+            {
+                if (toViewModel == null) this.Close<ProbeViewModel>(true);
+                else this.Close<ProbeViewModel>(toViewModel, true);
+            }
 
             public void OnMain(Action action) => this.RunOnMainThread(action);
         }
