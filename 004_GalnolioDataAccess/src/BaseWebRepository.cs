@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using System.Net.Http;
@@ -59,8 +60,8 @@ namespace Galnolio.DataAccess
     public class FormUrlEncoder
     {
         /// <summary>
-        /// Keys and values go in as they are, without URL escaping, so "a b" and "x&amp;y" are
-        /// copied unchanged. Null or empty input gives an empty string.
+        /// Keys and values are form escaped, so "a b" becomes "a+b" and "x&amp;y" becomes
+        /// "x%26y". Null or empty input gives an empty string.
         /// </summary>
         public static string Encode(Dictionary<string, string> parameters) {
             if (parameters != null && parameters.Count > 0) {
@@ -69,7 +70,7 @@ namespace Galnolio.DataAccess
                 foreach (var parameter in parameters) {
                     // A pair like ("name", "x") becomes "name=x", and pairs are joined with "&" in
                     // the dictionary's order.
-                    formParameters[index] = string.Format("{0}={1}", parameter.Key, parameter.Value);
+                    formParameters[index] = string.Format("{0}={1}", WebUtility.UrlEncode(parameter.Key), WebUtility.UrlEncode(parameter.Value));
                     index++;
                 }
                 return string.Join("&", formParameters);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -75,7 +76,7 @@ namespace DravaLio.Core.Utils
         }
 
         /// <summary>
-        /// Joins pairs as key=value with &amp;, without escaping. Two entries {A:1,B:2} give
+        /// Joins form escaped pairs as key=value with &amp;. Two entries {A:1,B:2} give
         /// "A=1&amp;B=2"; null or empty input gives "".
         /// </summary>
         private static string Encode(Dictionary<string,string> parameters)
@@ -87,7 +88,7 @@ namespace DravaLio.Core.Utils
                 var index = 0;
                 foreach (var item in parameters)
                 {
-                    paramArray[index] = $"{item.Key}={item.Value}";
+                    paramArray[index] = $"{WebUtility.UrlEncode(item.Key)}={WebUtility.UrlEncode(item.Value)}";
                     index++;
                 }
 

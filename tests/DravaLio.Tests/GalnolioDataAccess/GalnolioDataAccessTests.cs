@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
+using System.Web;
 using Galnolio.DataAccess;
 using SQLite;
 using Xunit;
@@ -64,9 +65,10 @@ namespace DravaLio.Tests.GalnolioDataAccess
         }
 
         [Fact]
-        public void FormUrlEncoderJoinsPairsUnescapedAndGivesEmptyForNone()
+        public void FormUrlEncoderJoinsEscapedPairsThatReadBackAndGivesEmptyForNone()
         {
-            Assert.Equal("a=1&b=x y", FormUrlEncoder.Encode(new Dictionary<string, string> { { "a", "1" }, { "b", "x y" } }));
+            var form = HttpUtility.ParseQueryString(FormUrlEncoder.Encode(new Dictionary<string, string> { { "a", "1" }, { "b", "Tea & cake = 2+1" } }));
+            Assert.Equal((2, "1", "Tea & cake = 2+1"), (form.Count, form["a"], form["b"]));
             Assert.Equal(string.Empty, FormUrlEncoder.Encode(null));
             Assert.Equal(string.Empty, FormUrlEncoder.Encode(new Dictionary<string, string>()));
         }
@@ -97,7 +99,7 @@ namespace DravaLio.Tests.GalnolioDataAccess
             listener.Stop();
             Assert.Equal(new[] {
                 "GET /api/items",
-                "POST /api/items application/x-www-form-urlencoded; charset=utf-8 a=1&b=x y",
+                "POST /api/items application/x-www-form-urlencoded; charset=utf-8 a=1&b=x+y",
                 "PUT /api/items application/json; charset=utf-8 {}",
                 "DELETE /api/items/7" }, seen);
         }
