@@ -156,7 +156,8 @@ namespace DravaLio.Core.ViewModels
             {
                 // A new empty collection replaces the list before the request, so the list is
                 // blank while loading and stays empty on failure or an empty response.
-                // Items go to this load's own collection, so overlapping loads never add to the same list.
+                // Items go to this load's own collection, so overlapping loads never add to the
+                // same list.
                 var news = this.News = new ObservableCollection<NewsCell>();
                 var response = await this.newsRepository.GetNews(refresh);
                 if (response != null && response.Count > 0)
