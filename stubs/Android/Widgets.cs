@@ -106,11 +106,15 @@ namespace Android.Webkit
     public interface IWebResourceRequest : Runtime.IJavaObject
     {
         Net.Uri Url { get; }
+
+        string Method { get; }
     }
 
     class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
     {
         public Net.Uri Url { get; set; }
+
+        public string Method => "GET";
     }
 
     public class WebResourceResponse : Java.Lang.Object

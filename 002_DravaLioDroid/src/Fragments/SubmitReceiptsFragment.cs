@@ -38,8 +38,9 @@ namespace DravaLio.Droid.Fragments
         public override void OnResume()
         {
             base.OnResume();
-            // Subscribed on every resume but only removed in OnDestroyView, so repeated resumes
-            // add duplicate handlers.
+            // Subscribed on every resume and removed in OnDestroyView; the handler of an earlier
+            // resume is taken off first, so repeated resumes keep just one.
+            CurrentViewModel.SelectedImages.CollectionChanged -= ImageCollectionChanged;
             CurrentViewModel.SelectedImages.CollectionChanged += ImageCollectionChanged;
         }
 

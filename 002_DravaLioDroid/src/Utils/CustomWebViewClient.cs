@@ -45,11 +45,18 @@ namespace DravaLio.Droid.Utils
         }
 
         /// <summary>
-        /// Newer request overload; builds its request through CreateRequest, so portal requests
-        /// carry the token.
+        /// Newer request overload; builds its GET requests through CreateRequest, so portal
+        /// requests carry the token.
         /// </summary>
         public override WebResourceResponse ShouldInterceptRequest(Android.Webkit.WebView view, IWebResourceRequest webResourceRequest)
         {
+            // Only a GET is fetched here: another method's body cannot be read from the request,
+            // so the WebView sends it itself.
+            if (webResourceRequest.Method != "GET")
+            {
+                return null;
+            }
+
             if (webResourceRequest.Url.ToString() != "data:text/html;charset=utf-8;base64,")
             {
                 try

@@ -129,7 +129,14 @@ namespace DravaLio.Tests.Droid
                     // Three square cells a row: four images take two rows of a third of the 1080 px wide screen.
                     var images = ((SubmitReceiptsViewModel)receipts.ViewModel).SelectedImages;
                     Enumerable.Range(0, 4).ToList().ForEach(i => images.Add(Stream.Null));
-                    Assert.Equal(720, receipts.View.FindViewById(Resource.Id.gridView).LayoutParameters.Height);
+                    var grid = receipts.View.FindViewById(Resource.Id.gridView);
+                    Assert.Equal(720, grid.LayoutParameters.Height);
+
+                    // Paused and resumed again and again, then its view destroyed: no handler is left to resize the old grid.
+                    Enumerable.Range(0, 2).ToList().ForEach(i => { receipts.OnPause(); receipts.OnResume(); });
+                    receipts.OnDestroyView();
+                    images.Clear();
+                    Assert.Equal(720, grid.LayoutParameters.Height);
                 }
             }
         }
@@ -261,13 +268,17 @@ namespace DravaLio.Tests.Droid
                 context.Result.Response.ContentType = "text/html; charset=utf-8";
                 context.Result.Response.Close(new byte[] { 60, 112, 62 }, false);
             });
-            var response = client.ShouldInterceptRequest(view, new Request { Url = Android.Net.Uri.Parse(page) });
+            // A POST is left to the WebView, which sends its body: it is not fetched again as a GET.
+            Assert.Null(client.ShouldInterceptRequest(view, new Request { Url = Android.Net.Uri.Parse(page), Method = "POST" }));
+            var response = client.ShouldInterceptRequest(view, new Request { Url = Android.Net.Uri.Parse(page), Method = "GET" });
             Assert.Equal(("text/html", "utf-8", 3), (response.MimeType, response.Encoding, new StreamReader(response.Data).ReadToEnd().Length));
         }
 
         private class Request : Java.Lang.Object, IWebResourceRequest
         {
             public Android.Net.Uri Url { get; set; }
+
+            public string Method { get; set; }
         }
     }
 }
