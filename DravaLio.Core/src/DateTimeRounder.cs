@@ -9,13 +9,13 @@ namespace DravaLio.Core
     {
         public static DateTime Round(DateTime dateTime)
         {
-            var rounded = dateTime.AddMinutes(30);
+            var halfHourLater = dateTime.AddMinutes(30);
             DateTime result;
             // Adding 30 minutes stays in the same hour only when the minute is below 30. For
             // example, 10:10 becomes 10:00, while 10:40 and 10:30 both become 10:30.
-            if (rounded.Hour == dateTime.Hour)
+            if (halfHourLater.Hour == dateTime.Hour)
             {
-                result = new DateTime(rounded.Year, rounded.Month, rounded.Day, rounded.Hour, 0, 0, dateTime.Kind);
+                result = new DateTime(halfHourLater.Year, halfHourLater.Month, halfHourLater.Day, halfHourLater.Hour, 0, 0, dateTime.Kind);
             }
             else
             {

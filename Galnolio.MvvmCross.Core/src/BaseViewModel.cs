@@ -67,10 +67,10 @@ namespace Galnolio.MvvmCross.Core
         /// The dispatcher is resolved from the Mvx container on each call, so the platform must
         /// have registered one before this runs.
         /// </summary>
-        protected void RunOnMainThread(Action stuff)
+        protected void RunOnMainThread(Action action)
         {
             IMvxMainThreadDispatcher dispatcher = Mvx.Resolve<IMvxMainThreadDispatcher> ();
-            dispatcher.RequestMainThreadAction (stuff);
+            dispatcher.RequestMainThreadAction (action);
         }
         #endregion
         #region Close ViewModel
@@ -129,7 +129,7 @@ namespace Galnolio.MvvmCross.Core
         /// Adds the LikeModal and CanRestore flags to the presentation bundle, under the enum names
         /// as keys and "True" or "False" as values.
         /// </summary>
-        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, object presentationBundle, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, object presentationBundle, bool canRestore = false, bool likeModal = false)
         {
             IDictionary<string, string> dictionary;
             // A null presentation bundle starts an empty dictionary, so the flags are always sent.
@@ -145,43 +145,43 @@ namespace Galnolio.MvvmCross.Core
             // Add throws if the presentation bundle already has a property named LikeModal or
             // CanRestore.
             dictionary.Add (NavigationFlag.LikeModal.ToString (), likeModal.ToString ());
-            dictionary.Add (NavigationFlag.CanRestore.ToString (), canRestor.ToString ());
+            dictionary.Add (NavigationFlag.CanRestore.ToString (), canRestore.ToString ());
 
             MvxBundle bundle = new MvxBundle (dictionary);
 
             base.ShowViewModel (viewModelType, parameterBundle, bundle);
         }
 
-        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (viewModelType, parameterBundle, null, null, canRestor, likeModal);
+            this.GalnolioShowViewModel (viewModelType, parameterBundle, null, null, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel(Type viewModelType, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel(Type viewModelType, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (viewModelType, null, null, null, canRestor, likeModal);
+            this.GalnolioShowViewModel (viewModelType, null, null, null, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel<T>(object parameterBundle, object presentationBundle, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel<T>(object parameterBundle, object presentationBundle, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (typeof(T), parameterBundle, presentationBundle, canRestor, likeModal);
+            this.GalnolioShowViewModel (typeof(T), parameterBundle, presentationBundle, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel<T>(object parameterBundle, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel<T>(object parameterBundle, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (typeof(T), parameterBundle, null, null, canRestor, likeModal);
+            this.GalnolioShowViewModel (typeof(T), parameterBundle, null, null, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel<T>(bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel<T>(bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (typeof(T), null, null, null, canRestor, likeModal);
+            this.GalnolioShowViewModel (typeof(T), null, null, null, canRestore, likeModal);
         }
         #endregion
         #region ShowViewModel to change tab index
         /// <summary>
         /// Like the overload above, but also adds a TabId entry built from the ids.
         /// </summary>
-        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, object presentationBundle, int[] ids, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, object presentationBundle, int[] ids, bool canRestore = false, bool likeModal = false)
         {
             IDictionary<string, string> dictionary;
             if (presentationBundle != null)
@@ -203,7 +203,7 @@ namespace Galnolio.MvvmCross.Core
             }
 
             dictionary.Add (NavigationFlag.LikeModal.ToString (), likeModal.ToString ());
-            dictionary.Add (NavigationFlag.CanRestore.ToString (), canRestor.ToString ());
+            dictionary.Add (NavigationFlag.CanRestore.ToString (), canRestore.ToString ());
 
             // An empty array still gives an empty string here, so a TabId key with an empty value
             // is added.
@@ -217,29 +217,29 @@ namespace Galnolio.MvvmCross.Core
             base.ShowViewModel (viewModelType, parameterBundle, bundle);
         }
 
-        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, int[] ids, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel(Type viewModelType, object parameterBundle, int[] ids, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (viewModelType, parameterBundle, null, ids, canRestor, likeModal);
+            this.GalnolioShowViewModel (viewModelType, parameterBundle, null, ids, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel(Type viewModelType, int[] ids, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel(Type viewModelType, int[] ids, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (viewModelType, null, null, ids, canRestor, likeModal);
+            this.GalnolioShowViewModel (viewModelType, null, null, ids, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel<T>(object parameterBundle, object presentationBundle, int[] ids, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel<T>(object parameterBundle, object presentationBundle, int[] ids, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (typeof(T), parameterBundle, presentationBundle, ids, canRestor, likeModal);
+            this.GalnolioShowViewModel (typeof(T), parameterBundle, presentationBundle, ids, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel<T>(object parameterBundle, int[] ids, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel<T>(object parameterBundle, int[] ids, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (typeof(T), parameterBundle, null, ids, canRestor, likeModal);
+            this.GalnolioShowViewModel (typeof(T), parameterBundle, null, ids, canRestore, likeModal);
         }
 
-        protected void GalnolioShowViewModel<T>(int[] ids, bool canRestor = false, bool likeModal = false)
+        protected void GalnolioShowViewModel<T>(int[] ids, bool canRestore = false, bool likeModal = false)
         {
-            this.GalnolioShowViewModel (typeof(T), null, null, ids, canRestor, likeModal);
+            this.GalnolioShowViewModel (typeof(T), null, null, ids, canRestore, likeModal);
         }
         #endregion
         #endregion

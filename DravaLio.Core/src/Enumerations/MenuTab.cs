@@ -8,7 +8,7 @@ namespace DravaLio.Core.Enumerations
         MenuHome = 0,
         MenuIntranetNews = 1,
         MenuReceipts = 2,
-        MenuMeetingRomms = 3,
+        MenuMeetingRooms = 3,
         MenuAppCatalog = 4,
         MenuContact = 5,
         MenuUserProfile = 6

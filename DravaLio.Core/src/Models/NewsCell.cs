@@ -14,13 +14,13 @@ namespace DravaLio.Core.Models
 
         public int? NewsId { get; set; }
 
-        public NewsCell(NewsListItemModel newsCell)
+        public NewsCell(NewsListItemModel newsItem)
         {
             // Throws if Published is null; the invariant culture keeps slashes whatever the device
             // locale.
-            this.NewsDate = newsCell.Published.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-            this.NewsTitle = newsCell.NewsTitle;
-            this.NewsId = newsCell.NewsID;
+            this.NewsDate = newsItem.Published.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            this.NewsTitle = newsItem.NewsTitle;
+            this.NewsId = newsItem.NewsID;
         }
     }
 }

@@ -86,9 +86,9 @@ namespace DravaLio.Core.Utils
                 var paramArray = new string[parameters.Count];
 
                 var index = 0;
-                foreach (var item in parameters)
+                foreach (var parameter in parameters)
                 {
-                    paramArray[index] = $"{WebUtility.UrlEncode(item.Key)}={WebUtility.UrlEncode(item.Value)}";
+                    paramArray[index] = $"{WebUtility.UrlEncode(parameter.Key)}={WebUtility.UrlEncode(parameter.Value)}";
                     index++;
                 }
 

@@ -36,7 +36,7 @@ namespace DravaLio.Core.ViewModels
         private string title;
         private bool showNotificationRequestPopup;
         private MvxCommand flyoutMenuCommand;
-        private ICommand selectedMelpOptionCommand;
+        private ICommand selectedMenuOptionCommand;
 
         public string UserImageUrl
         {
@@ -143,7 +143,7 @@ namespace DravaLio.Core.ViewModels
             get
             {
                 // The cell is used without a null check, so the menu must never send a null item.
-                return selectedMelpOptionCommand ?? (selectedMelpOptionCommand = new MvxCommand<MenuCell>((cell) => 
+                return selectedMenuOptionCommand ?? (selectedMenuOptionCommand = new MvxCommand<MenuCell>((cell) => 
                 {
                     ChangeMenuTab(cell.MenuTab);
                 }));
@@ -178,7 +178,7 @@ namespace DravaLio.Core.ViewModels
             GenerateFlyoutMenuList();
             // Both loads start without being awaited, so the Home navigation below can happen
             // before the profile or the news cleanup finishes.
-            RunInAsync(ClearNewsCasche);
+            RunInAsync(ClearNewsCache);
             RunInAsync(LoadProfile);
 
             ChangeMenuTab(MenuTab.MenuHome);
@@ -251,7 +251,7 @@ namespace DravaLio.Core.ViewModels
                     NavigationService.Navigate<SubmitReceiptsViewModel>();
                     break;
 
-                case MenuTab.MenuMeetingRomms:
+                case MenuTab.MenuMeetingRooms:
                     Title = Translator.GetText("MainMeetingRoomsTitle");
                     NavigationService.Navigate<MeetingRoomsViewModel>();
                     break;
@@ -286,7 +286,7 @@ namespace DravaLio.Core.ViewModels
 
             menu.Add(new MenuCell { IconName = "icon_menu_home", Title = Translator.GetText("MenuHome"), MenuTab = MenuTab.MenuHome });
             menu.Add(new MenuCell { IconName = "icon_menu_news", Title = Translator.GetText("MenuIntranetNews"), MenuTab = MenuTab.MenuIntranetNews });
-            menu.Add(new MenuCell { IconName = Constants.IconMenuMeeting, Title = Translator.GetText("MenuMeetingRooms"), MenuTab = MenuTab.MenuMeetingRomms });
+            menu.Add(new MenuCell { IconName = Constants.IconMenuMeeting, Title = Translator.GetText("MenuMeetingRooms"), MenuTab = MenuTab.MenuMeetingRooms });
             menu.Add(new MenuCell { IconName = "icon_menu_app_catalog", Title = Translator.GetText("MenuAppCatalog"), MenuTab = MenuTab.MenuAppCatalog });
             menu.Add(new MenuCell { IconName = "icon_menu_contact", Title = Translator.GetText("MenuContact"), MenuTab = MenuTab.MenuContact });
             menu.Add(new MenuCell { IconName = "icon_menu_user_profile", Title = Translator.GetText("MenuUserProfile"), MenuTab = MenuTab.MenuUserProfile });
@@ -346,7 +346,7 @@ namespace DravaLio.Core.ViewModels
         /// Failures here are only logged, so the news cache may stay stale without anything shown
         /// to the user.
         /// </summary>
-        private void ClearNewsCasche()
+        private void ClearNewsCache()
         {
             try
             {
@@ -372,14 +372,14 @@ namespace DravaLio.Core.ViewModels
                         var pushScreen = split[split.Length - 2];
                         // A last segment that is not a number throws here; the catch handles it
                         // and clears the URL as well.
-                        var value = int.Parse(split[split.Length - 1]);
+                        var itemId = int.Parse(split[split.Length - 1]);
 
                         if (pushScreen.Equals("news"))
-                            ShowViewModel<NewsDetailsViewModel>(new { newsId = value });
+                            ShowViewModel<NewsDetailsViewModel>(new { newsId = itemId });
                         else if (pushScreen.Equals("contacts"))
-                            ShowViewModel<OperationalDisturbancesViewModel>(new { id = value });
+                            ShowViewModel<OperationalDisturbancesViewModel>(new { id = itemId });
                         else if (pushScreen.Equals("contactsoffline"))
-                            ShowViewModel<OperationalDisturbancesViewModel>(new { id = value, listItemId = -1 });
+                            ShowViewModel<OperationalDisturbancesViewModel>(new { id = itemId, listItemId = -1 });
                         else
                             Logger.Instance.Warning($"Unknown push screen: {ViewState.PushUrl}");
                     }

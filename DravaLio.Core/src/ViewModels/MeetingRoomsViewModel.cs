@@ -425,11 +425,11 @@ namespace DravaLio.Core.ViewModels
         {
             get
             {
-                return this.selectedMeetingRoomCommand = this.selectedMeetingRoomCommand ?? new MvxCommand<MeetingRoomCell>(obj =>
+                return this.selectedMeetingRoomCommand = this.selectedMeetingRoomCommand ?? new MvxCommand<MeetingRoomCell>(cell =>
                 {
                     // Start and end times are read when the command runs, so the current slider
                     // choice is passed on.
-                    this.ShowViewModel<BookingMeetingRoomViewModel>(new { roomId = obj.Room.RoomId, roomName = obj.Room.Name, bookFrom = MeetingStartDate, bookTo = MeetingEndDate });
+                    this.ShowViewModel<BookingMeetingRoomViewModel>(new { roomId = cell.Room.RoomId, roomName = cell.Room.Name, bookFrom = MeetingStartDate, bookTo = MeetingEndDate });
                 });
             }
         }
@@ -548,7 +548,7 @@ namespace DravaLio.Core.ViewModels
                 {
                     this.ProgressView.Show();
                     await this.LoadAllAvailableMeetingRooms();
-                    await this.LoadFreeMeetingRomms();
+                    await this.LoadFreeMeetingRooms();
 
                     // Filtering uses the slider value current at the end of the load.
                     this.ShowMeetingRoomsWithFreeSlots();
@@ -634,7 +634,7 @@ namespace DravaLio.Core.ViewModels
             }
         }
 
-        private async Task LoadFreeMeetingRomms()
+        private async Task LoadFreeMeetingRooms()
         {
             try
             {
@@ -651,7 +651,7 @@ namespace DravaLio.Core.ViewModels
                         }
                         else
                         {
-                            Logger.Instance.Warning("LoadFreeMeetingRomms: empty room.Room in allMeetingRooms ");
+                            Logger.Instance.Warning("LoadFreeMeetingRooms: empty room.Room in allMeetingRooms ");
                         }
                     }
 
@@ -676,7 +676,7 @@ namespace DravaLio.Core.ViewModels
             }
             catch (ApiException ex)
             {
-                bool needToHandle = await HandleApiException(ex, null, LoadFreeMeetingRomms);
+                bool needToHandle = await HandleApiException(ex, null, LoadFreeMeetingRooms);
                 if (needToHandle)
                 {
                     ApiExceptionHandler(ex);
@@ -686,7 +686,7 @@ namespace DravaLio.Core.ViewModels
             {
                 if (this.allMeetingRooms == null)
                 {
-                    Logger.Instance.Warning("LoadFreeMeetingRomms: allMeetingRooms is null");
+                    Logger.Instance.Warning("LoadFreeMeetingRooms: allMeetingRooms is null");
                 }
                 this.ExceptionHandler(ex);
             }

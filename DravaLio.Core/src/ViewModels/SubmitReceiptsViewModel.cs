@@ -163,7 +163,7 @@ namespace DravaLio.Core.ViewModels
 		{
 			get 
 			{
-				return openOfficeLens ?? (openOfficeLens = new MvxCommand(OnOfficeLence));
+				return openOfficeLens ?? (openOfficeLens = new MvxCommand(OnOfficeLens));
 			}
 		}
 
@@ -303,7 +303,7 @@ namespace DravaLio.Core.ViewModels
 			}
 		}
 
-		private void OnOfficeLence()
+		private void OnOfficeLens()
 		{
 			storeService.OpenApplication(ExternalAppName.OfficeLens);
 		}

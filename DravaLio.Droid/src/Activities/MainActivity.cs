@@ -43,10 +43,10 @@ namespace DravaLio.Droid.Activities
 
                 // The view model is loaded here and handed to the dialog, because the dialog is
                 // not created through the normal view lookup.
-                var ass = Mvx.Resolve<IMvxViewModelLoader>().LoadViewModel(request, null) as BookingMeetingRoomViewModel;
+                var bookingViewModel = Mvx.Resolve<IMvxViewModelLoader>().LoadViewModel(request, null) as BookingMeetingRoomViewModel;
 
                 var dialog = new BookingMeetingRoomDialog();
-                dialog.ViewModel = ass;
+                dialog.ViewModel = bookingViewModel;
                 // The tag must match the one searched for above and in Close, or the old dialog is
                 // not found.
                 dialog.Show(fragmentTransaction, "BookingMeetingRoomDialogTag");

@@ -29,19 +29,19 @@ namespace DravaLio.Core.Utils.HtmlImgAdjustment
 
         private void SetWidth()
         {
-            this.Width = SetDimension(HtmlImgStyles.Width);
+            this.Width = GetDimension(HtmlImgStyles.Width);
         }
 
         private void SetHeight()
         {
-            this.Height = SetDimension(HtmlImgStyles.Height);
+            this.Height = GetDimension(HtmlImgStyles.Height);
         }
 
         /// <summary>
         /// Takes the first run of digits after "name: " up to ";", e.g. "width: 300px;" gives 300.
         /// The regex needs exactly one whitespace after the colon, and no match gives null.
         /// </summary>
-        private int? SetDimension(string dimensionName)
+        private int? GetDimension(string dimensionName)
         {
             if (style != null && style.Contains(dimensionName))
             {
