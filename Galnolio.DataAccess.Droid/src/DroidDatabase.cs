@@ -20,8 +20,7 @@ namespace Galnolio.DataAccess.Droid
             // The provider is set again on every call, before the connection opens.
             raw.SetProvider(new SQLite3Provider_e_sqlite3());
 
-            var conn = new SQLiteConnection(dbPath, false);
-            return conn;
+            return new SQLiteConnection(dbPath, false);
         }
     }
 }

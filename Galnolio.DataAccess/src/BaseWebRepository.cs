@@ -20,8 +20,7 @@ namespace Galnolio.DataAccess
             var httpClient = new HttpClient();
             // Url and action are joined with one slash, so neither should bring its own slash at
             // the join.
-            var response = await httpClient.GetAsync((string.Format("{0}/{1}", Url, action))).ConfigureAwait(false);
-            return response;
+            return await httpClient.GetAsync(string.Format("{0}/{1}", Url, action)).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -31,22 +30,19 @@ namespace Galnolio.DataAccess
         protected async Task<HttpResponseMessage> Post(string action, string content, string contentType) {
             var httpContent = new StringContent(content, Encoding.UTF8, contentType);
             var httpClient = new HttpClient();
-            var response = await httpClient.PostAsync(string.Format("{0}/{1}", Url, action), httpContent).ConfigureAwait(false);
-            return response;
+            return await httpClient.PostAsync(string.Format("{0}/{1}", Url, action), httpContent).ConfigureAwait(false);
         }
 
         protected async Task<HttpResponseMessage> Put(string action, string content, string contentType) {
             var httpContent = new StringContent(content, Encoding.UTF8, contentType);
             var httpClient = new HttpClient();
-            var response = await httpClient.PutAsync(string.Format("{0}/{1}", Url, action), httpContent).ConfigureAwait(false);
-            return response;
+            return await httpClient.PutAsync(string.Format("{0}/{1}", Url, action), httpContent).ConfigureAwait(false);
         }
 
         protected async Task<HttpResponseMessage> Delete(string action, string id) {            
             var httpClient = new HttpClient();
             // Builds "Url/action/id", for example "base/items/7" for action "items" and id "7".
-            var response = await httpClient.DeleteAsync(string.Format("{0}/{1}/{2}", Url, action, id)).ConfigureAwait(false);
-            return response;
+            return await httpClient.DeleteAsync(string.Format("{0}/{1}/{2}", Url, action, id)).ConfigureAwait(false);
         }
     }
 

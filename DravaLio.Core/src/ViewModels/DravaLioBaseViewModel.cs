@@ -247,9 +247,7 @@ namespace DravaLio.Core.ViewModels
 
                 if (errorContent != null && errorContent.ModelState != null)
                 {
-                    string s = JsonConvert.SerializeObject(errorContent.ModelState);
-
-					Logger.Instance.Warning(s);
+					Logger.Instance.Warning(JsonConvert.SerializeObject(errorContent.ModelState));
                 }
             }
 
@@ -389,8 +387,7 @@ namespace DravaLio.Core.ViewModels
             {
                 // A non-string ErrorContent gives a null argument to the deserializer; any failure
                 // here is turned into an empty model.
-                ErrorModel model = JsonConvert.DeserializeObject<ErrorModel>(content as string);
-                return model;
+                return JsonConvert.DeserializeObject<ErrorModel>(content as string);
             }
             catch (Exception)
             {

@@ -64,7 +64,6 @@ namespace DravaLio.Droid.Activities
         {
             if (viewModel is BookingMeetingRoomViewModel)
             {
-                var dialogTag = viewModel.GetType().Name.Replace("ViewModel", "DialogTag");
                 var dialog = (MvvmCross.Droid.Support.V4.MvxDialogFragment)this.SupportFragmentManager.FindFragmentByTag("BookingMeetingRoomDialogTag");
                 // The dialog may already be gone, so a missing fragment is ignored.
                 dialog?.Dismiss();

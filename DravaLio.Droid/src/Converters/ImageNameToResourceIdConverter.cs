@@ -12,8 +12,7 @@ namespace DravaLio.Droid.Converters
         /// </summary>
         protected override int Convert(string value, Type targetType, object parameter, CultureInfo culture)
         {
-            var imageName = value;
-            return (int)typeof(Resource.Drawable).GetField(imageName).GetValue(null);
+            return (int)typeof(Resource.Drawable).GetField(value).GetValue(null);
         }
     }
 }

@@ -30,9 +30,7 @@ namespace DravaLio.Droid.Fragments
             base.OnCreateView(inflater, container, savedInstanceState);
             // Inflated with a null parent, so layout params from the root element are not applied
             // by a container.
-            var view = inflater.BindingInflate(Resource.Layout.appcatalog_screen, null);
-
-            return view;
+            return inflater.BindingInflate(Resource.Layout.appcatalog_screen, null);
         }
     }
 }

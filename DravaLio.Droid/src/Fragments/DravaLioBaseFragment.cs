@@ -29,7 +29,7 @@ namespace DravaLio.Droid.Fragments
 
             // The binding set assumes the view model is a BaseViewModel; the casts below need this
             // as well.
-            MvvmCross.Binding.BindingContext.MvxFluentBindingDescriptionSet<DravaLioBaseFragment<T>, BaseViewModel> bindings = this.CreateBindingSet<DravaLioBaseFragment<T>, BaseViewModel>();
+            var bindings = this.CreateBindingSet<DravaLioBaseFragment<T>, BaseViewModel>();
             bindings.Bind(this.ProgressIndicator).For(x => x.IsVisible).To(vm => vm.ProgressView.IsShown);
             bindings.Apply();
 

@@ -27,9 +27,7 @@ namespace DravaLio.Droid.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var view = inflater.BindingInflate(Resource.Layout.home_screen, null);
-
-            return view;
+            return inflater.BindingInflate(Resource.Layout.home_screen, null);
         }
     }
 }

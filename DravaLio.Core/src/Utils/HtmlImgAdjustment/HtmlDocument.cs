@@ -30,14 +30,12 @@ namespace DravaLio.Core.Utils.HtmlImgAdjustment
 
         private List<HtmlImgNode> GetImgNodes(string html)
         {
-            var matchList = new Regex("<img([^<>]*)>")
+            return new Regex("<img([^<>]*)>")
                 .Matches(html)
                 .Cast<Match>().Select(m => m.Value)
                 .ToList()
                 .Select(x => new HtmlImgNode(x))
                 .ToList();
-
-            return matchList;
         }
 
         /// <summary>
@@ -67,7 +65,6 @@ namespace DravaLio.Core.Utils.HtmlImgAdjustment
 
                     if (imgNode.HasStyle)
                     {
-                        var style = imgNode.Style;
                         imgNode.ReplaceWidthAndHeightInStyle();
                     }
                     else
