@@ -102,7 +102,7 @@ namespace DravaLio.Core
 				var deviceInformation = Mvx.Resolve<IDeviceInformation> ();
 
 				var parameters = new RequiredLogParameters {
-					AppId = "DravaLio",
+					AppId = Constants.AppId,
 					AppVersion = String.Format ("{0}({1})", deviceInformation.ReleaseVersion, deviceInformation.BuildVersion),
 					DeviceId = deviceInformation.ID,
 					DeviceType = deviceInformation.Model,

@@ -284,12 +284,12 @@ namespace DravaLio.Core.ViewModels
             // 2, which puts it right after news.
             var menu = new ObservableCollection<MenuCell>();
 
-            menu.Add(new MenuCell { IconName = "icon_menu_home", Title = Translator.GetText("MenuHome"), MenuTab = MenuTab.MenuHome });
-            menu.Add(new MenuCell { IconName = "icon_menu_news", Title = Translator.GetText("MenuIntranetNews"), MenuTab = MenuTab.MenuIntranetNews });
+            menu.Add(new MenuCell { IconName = Constants.IconMenuHome, Title = Translator.GetText("MenuHome"), MenuTab = MenuTab.MenuHome });
+            menu.Add(new MenuCell { IconName = Constants.IconMenuNews, Title = Translator.GetText("MenuIntranetNews"), MenuTab = MenuTab.MenuIntranetNews });
             menu.Add(new MenuCell { IconName = Constants.IconMenuMeeting, Title = Translator.GetText("MenuMeetingRooms"), MenuTab = MenuTab.MenuMeetingRooms });
-            menu.Add(new MenuCell { IconName = "icon_menu_app_catalog", Title = Translator.GetText("MenuAppCatalog"), MenuTab = MenuTab.MenuAppCatalog });
-            menu.Add(new MenuCell { IconName = "icon_menu_contact", Title = Translator.GetText("MenuContact"), MenuTab = MenuTab.MenuContact });
-            menu.Add(new MenuCell { IconName = "icon_menu_user_profile", Title = Translator.GetText("MenuUserProfile"), MenuTab = MenuTab.MenuUserProfile });
+            menu.Add(new MenuCell { IconName = Constants.IconMenuAppCatalog, Title = Translator.GetText("MenuAppCatalog"), MenuTab = MenuTab.MenuAppCatalog });
+            menu.Add(new MenuCell { IconName = Constants.IconMenuContact, Title = Translator.GetText("MenuContact"), MenuTab = MenuTab.MenuContact });
+            menu.Add(new MenuCell { IconName = Constants.IconMenuUserProfile, Title = Translator.GetText("MenuUserProfile"), MenuTab = MenuTab.MenuUserProfile });
 
             FlyoutMenu = menu;
         }
@@ -321,7 +321,7 @@ namespace DravaLio.Core.ViewModels
                             {
                                 // Each successful load inserts a new receipts entry, so running
                                 // this again on the same menu would add a duplicate.
-                                FlyoutMenu.Insert(2, new MenuCell { IconName = "icon_menu_receipts", Title = Translator.GetText("MenuReceipts"), MenuTab = MenuTab.MenuReceipts });
+                                FlyoutMenu.Insert(2, new MenuCell { IconName = Constants.IconMenuReceipts, Title = Translator.GetText("MenuReceipts"), MenuTab = MenuTab.MenuReceipts });
                             }
                         }
                     });

@@ -34,7 +34,7 @@ namespace DravaLio.Droid.Activities
                 var fragmentTransaction = SupportFragmentManager.BeginTransaction();
                 // A dialog still registered under the tag is removed in the same transaction, so
                 // at most one booking dialog exists at a time.
-                Android.Support.V4.App.Fragment prev = this.SupportFragmentManager.FindFragmentByTag("BookingMeetingRoomDialogTag");
+                Android.Support.V4.App.Fragment prev = this.SupportFragmentManager.FindFragmentByTag(BookingMeetingRoomDialog.TAG);
                 if (prev != null)
                     fragmentTransaction.Remove(prev);
                 // Adding the transaction to the back stack lets Back dismiss the dialog and return
@@ -49,7 +49,7 @@ namespace DravaLio.Droid.Activities
                 dialog.ViewModel = bookingViewModel;
                 // The tag must match the one searched for above and in Close, or the old dialog is
                 // not found.
-                dialog.Show(fragmentTransaction, "BookingMeetingRoomDialogTag");
+                dialog.Show(fragmentTransaction, BookingMeetingRoomDialog.TAG);
 
                 return true;
             }
@@ -64,7 +64,7 @@ namespace DravaLio.Droid.Activities
         {
             if (viewModel is BookingMeetingRoomViewModel)
             {
-                var dialog = (MvvmCross.Droid.Support.V4.MvxDialogFragment)this.SupportFragmentManager.FindFragmentByTag("BookingMeetingRoomDialogTag");
+                var dialog = (MvvmCross.Droid.Support.V4.MvxDialogFragment)this.SupportFragmentManager.FindFragmentByTag(BookingMeetingRoomDialog.TAG);
                 // The dialog may already be gone, so a missing fragment is ignored.
                 dialog?.Dismiss();
                 return true;
